@@ -1,0 +1,50 @@
+namespace FenlaBex.Admin.LV
+{
+	using System;
+	using System.Web;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+
+	/// <summary>
+	///		PreviewRight 的摘要说明。
+	/// </summary>
+	public class PreviewRight : System.Web.UI.Page
+	{
+	    public string SmallImgUrls;
+	
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			// 在此处放置用户代码以初始化页面
+			if (!Page.IsPostBack)
+			{
+				if(Session["UserRole"]==null)
+					Response.Redirect("login.aspx");
+
+				
+				string recvSmallImg=Request.QueryString["sendInAll"];
+				SmallImgUrls=Server.UrlDecode(recvSmallImg);
+				Page.DataBind();
+			}
+		}//---Page_Load
+
+		#region 服务器代码
+		protected override void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}

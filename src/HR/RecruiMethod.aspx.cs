@@ -1,0 +1,47 @@
+using System;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+
+namespace FenlaBex.HR
+{
+	/// <summary>
+	/// RecruiMethod 的摘要说明。
+	/// </summary>
+	public class RecruiMethod : System.Web.UI.Page
+	{
+		protected System.Web.UI.HtmlControls.HtmlForm Form1;
+
+		/// <summary>
+		/// Empty: this page does no server-side binding.
+		/// </summary>
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+		}
+
+		#region Web 窗体设计器生成的代码
+		/// <summary>
+		/// InitializeComponent attaches Page_Load to Load; without this call Page_Load never runs.
+		/// </summary>
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}
