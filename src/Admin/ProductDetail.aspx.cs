@@ -228,7 +228,7 @@ namespace FenlaBex.Admin
 			{
 
 				// 创建文件
-				string sRandom = Global.GetRandom();
+				string sRandom = DataAccess.Global.GetRandom();
 				// 加上图片扩展名
 				sRandom += sPicExt;
 

@@ -13,6 +13,11 @@ namespace FenlaBex.DataAccess
 	{
 		private SqlConnection cn=new SqlConnection();
 		protected int iEdition=0;
+		//版本序号:1为英文版
+		public class _SymbolLinkIndex
+		{
+			public const int NewEnglish=1;
+		}
 		//数据库连接
 		private SqlCommand cm;
 		private SqlDataAdapter da;
