@@ -31,6 +31,11 @@ public sealed class Browser
         { Timeout = TimeSpan.FromMinutes(3) };
     }
 
+    /// <summary>Logs in on the back office's login page; edition "0" Chinese, "1" English.</summary>
+    public Page LoginAdmin(string edition = "0", string user = "admin", string password = "admin") =>
+        Post(Get("/Admin/LV/login.aspx"), new Dictionary<string, string>
+            { ["AdminName"] = user, ["AdminPassword"] = password, ["DdlEdition"] = edition }, button: "SureBtn");
+
     public Page Get(string path) => Send(new HttpRequestMessage(HttpMethod.Get, new Uri(new Uri(baseUrl), path)));
 
     /// <summary>Posts the page's form back: its fields, overridden by <paramref name="fields"/>, plus the

@@ -12,10 +12,14 @@ public sealed class SiteFixture : IDisposable
     public string DataFolder { get; }
     readonly Process process;
 
-    public SiteFixture()
+    public SiteFixture() : this(null) { }
+
+    SiteFixture(string thisFile, [System.Runtime.CompilerServices.CallerFilePath] string source = "")
     {
-        var root = AppContext.BaseDirectory;
-        while (!File.Exists(Path.Combine(root, "run.sh"))) root = Path.GetDirectoryName(root);
+        // FENLABEX_URL: test a site that is already running instead of starting one.
+        BaseUrl = Environment.GetEnvironmentVariable("FENLABEX_URL")?.TrimEnd('/');
+        if (!string.IsNullOrEmpty(BaseUrl)) return;
+        var root = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(source), "..", ".."));
         DataFolder = Path.Combine(Path.GetTempPath(), "fenlabex-test-" + Guid.NewGuid().ToString("N"));
         int port = FreePort();
         var info = new ProcessStartInfo("setsid", new[] { "bash", Path.Combine(root, "run.sh") })
@@ -57,6 +61,7 @@ public sealed class SiteFixture : IDisposable
 
     public void Dispose()
     {
+        if (process == null) return;
         try { Process.Start("kill", new[] { "-TERM", "--", "-" + process.Id })?.WaitForExit(); } catch { }
         process.WaitForExit(20000);
         try { Directory.Delete(DataFolder, true); } catch { }
