@@ -73,7 +73,8 @@ namespace FenlaBex
 				{ 				
 					TableTree tt = new TableTree();
 					tt = (TableTree)list[i];
-					temp = temp + " d.add('" + tt.OperId +"','" + tt.ParentId+"','" + tt.NodeName +"','"+tt.NavigateUrl +"','" +tt.NodeName +"','main');";
+					string name = tt.NodeName.Replace("\\", "\\\\").Replace("'", "\\'");
+					temp = temp + " d.add('" + tt.OperId +"','" + tt.ParentId+"','" + name +"','"+tt.NavigateUrl +"','" + name +"','main');";
 				}
 			}
 			else

@@ -34,7 +34,7 @@ namespace FenlaBex.Admin.LV
             // 在此处放置用户代码以初始化页面
             Session.Remove("userName");
             Session.Remove("UserRole");
-            Response.Redirect("Login.aspx");
+            Response.Redirect("login.aspx");
         }
     }
 }
