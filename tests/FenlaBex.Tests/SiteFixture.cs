@@ -42,8 +42,7 @@ public sealed class SiteFixture : IDisposable
             if (DateTime.UtcNow - started > TimeSpan.FromMinutes(8)) break;
         if (line == null || !line.StartsWith("FenlaBex site:"))
             throw new InvalidOperationException("run.sh did not start the site:\n" + log);
-        process.OutputDataReceived += (_, _) => { };
-        process.BeginOutputReadLine();
+        _ = process.StandardOutput.ReadToEndAsync(); // keep draining run.sh's output (no BeginOutputReadLine after ReadLine)
         BaseUrl = "http://127.0.0.1:" + port;
         // The first request compiles the application; give it time once here.
         using var http = new HttpClient { Timeout = TimeSpan.FromMinutes(5) };
