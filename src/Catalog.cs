@@ -89,7 +89,7 @@ namespace FenlaBex
 				return state;
 			}
 		}
-		private static	string	TypicCataManage		=	"../TypicCataManage.aspx?OperId=";
+		private static	string	TypicCataManage		=	"TypicCataManage.aspx?OperId=";
         private const string  judgecontentmanageexist="select Oper_Id from Oper where NodeName='新闻内容管理'";
             public int GetNewContentManageNodeId()
         {
@@ -133,7 +133,7 @@ namespace FenlaBex
         {
             int parentnodeid;
 
-            string connectionString	=	ConfigurationSettings.AppSettings["ConnectionSqlServer"];
+            string connectionString	=	ConfigurationSettings.AppSettings[edition==0?"ConnectionSqlServer":"EnglishConnectionSqlServer"];
             SqlConnection conn		=	new SqlConnection(connectionString);							
             conn.Open();
             SqlTransaction trans	=	conn.BeginTransaction();
