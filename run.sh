@@ -42,7 +42,7 @@ stop() {
 trap stop INT TERM EXIT
 
 wait_port() {
-  for _ in $(seq 1 300); do
+  for _ in $(seq 1 900); do
     (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null && return 0
     sleep 0.2
   done

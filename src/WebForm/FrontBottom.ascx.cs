@@ -22,7 +22,7 @@ namespace FenlaBex.WebForm
 			FenlaBex.Business.LV.Operation.PicManager manager=new FenlaBex.Business.LV.Operation.PicManager();
 			DataSet Headset=manager.ReadPic(styleCategory,0);
 			string Headpicpath=Headset.Tables[0].Rows[0]["Pic_Url"].ToString();
-            Image2.ImageUrl = Server.MapPath(Request.ApplicationPath)+"\\InstandPhoto\\" + Headpicpath;
+            Image2.ImageUrl = "~/InstandPhoto/" + Headpicpath;
 		}
 
 		#region Web 窗体设计器生成的代码

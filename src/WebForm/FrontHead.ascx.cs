@@ -22,7 +22,7 @@ namespace FenlaBex.WebForm
             FenlaBex.Business.LV.Operation.PicManager manager = new FenlaBex.Business.LV.Operation.PicManager();
             DataSet Headset = manager.ReadPic(styleCategory,0);
             string Headpicpath = Headset.Tables[0].Rows[0]["Pic_Url"].ToString();
-            this.Image1.ImageUrl = Server.MapPath(Request.ApplicationPath) + "\\InstandPhoto\\" + Headpicpath;
+            this.Image1.ImageUrl = "~/InstandPhoto/" + Headpicpath;
         }
 
         #region Web 窗体设计器生成的代码

@@ -25,7 +25,7 @@ namespace FenlaBex.WebForm
 			for (int i = 0; i <Headset.Tables[0].Rows.Count; i++)
 			{
 				string img=Headset.Tables[0].Rows[i]["Pic_Url"].ToString();
-				SmallImgUrls = SmallImgUrls+"InstandPhoto\\"+img+"&";
+				SmallImgUrls = SmallImgUrls+ResolveUrl("~/InstandPhoto/")+img+"&";
 			}
 			
 		}

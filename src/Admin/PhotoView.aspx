@@ -1,0 +1,1 @@
+<%@ Page language="c#" Codebehind="PhotoView.aspx.cs" AutoEventWireup="false" Inherits="FenlaBex.Admin.PhotoView" %>
