@@ -72,6 +72,7 @@ namespace FenlaBex.Admin.HR
 			this.LinkDelete.Click += new System.EventHandler(this.LinkDelete_Click);
 			this.dgGrid.ItemCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.dgGrid_ItemCommand);
 			this.dgGrid.ItemDataBound += new System.Web.UI.WebControls.DataGridItemEventHandler(this.dgGrid_ItemDataBound);
+			this.dgGrid.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.dgGrid_PageIndexChanged);
 			this.Load += new System.EventHandler(this.Page_Load);
 		}
 		#endregion

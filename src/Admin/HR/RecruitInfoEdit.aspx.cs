@@ -55,7 +55,7 @@ namespace FenlaBex.Admin.HR
 			{
 				this.txtTitle.Text=dr["Title"].ToString().Trim();
 				this.txtFrom.Text=dr["Source"].ToString().Trim(); 
-				this.TxtEnterTime.Text=dr["Time"].ToString().Substring(0,10).Trim(); 
+				this.TxtEnterTime.Text=((DateTime)dr["Time"]).ToString("yyyy-MM-dd"); 
 				//内容放置入editor1
 				this.EditorContent.Text=dr["Content"].ToString();
 			}

@@ -42,6 +42,7 @@ namespace FenlaBex.Admin.Trade
 		/// </summary>
 		private void InitializeComponent()
 		{    
+			this.cmdSave.Click += new System.EventHandler(this.cmdSave_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
 
 		}
@@ -91,10 +92,32 @@ namespace FenlaBex.Admin.Trade
 			{
 				txtTitle.Text = dr["Title"].ToString().Trim() ;
 				txtFrom.Text = dr["Source"].ToString().Trim() ;
-				TxtEnterTime.Text = dr["Time"].ToString().Substring(0,10).Trim() ;
+				TxtEnterTime.Text = ((DateTime)dr["Time"]).ToString("yyyy-MM-dd") ;
 				EditorContent.Text = dr["Content"].ToString() ;
 
 
+			}
+		}
+
+		/// <summary>
+		/// 执行保存
+		/// </summary>
+		private void cmdSave_Click(object sender, System.EventArgs e)
+		{
+			if(EditorContent.Text.Trim().Equals(""))
+			{
+				Page.RegisterStartupScript("SetFocus","<script>alert('请输入内容');</script>");
+			}
+			else
+			{
+				TradeClass tc = new TradeClass();
+				tc.ID = Convert.ToInt32(lblid.Text);
+				tc.Title = txtTitle.Text;
+				tc.Source = txtFrom.Text;
+				tc.Time = Convert.ToDateTime(TxtEnterTime.Text);
+				tc.Content = EditorContent.Text;
+				tc.Update();
+				Response.Redirect("TradeManage.aspx?type="+Request.QueryString["type"].Trim());
 			}
 		}
 	}
