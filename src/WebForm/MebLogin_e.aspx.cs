@@ -8,7 +8,7 @@ namespace FenlaBex.WebForm
 
 	/// <summary>
 	/// English counterpart of MebLogin. It stores members through the same MebManager call and
-	/// redirects to regOK.aspx.
+	/// redirects to regOK_e.aspx.
 	/// </summary>
 	public class MebLogin_e : System.Web.UI.Page
 	{
@@ -50,6 +50,7 @@ namespace FenlaBex.WebForm
 		
 		private void InitializeComponent()
 		{    
+			this.cvdExist.ServerValidate += new System.Web.UI.WebControls.ServerValidateEventHandler(this.cvdExist_ServerValidate);
 			this.btnSure.Click += new System.EventHandler(this.btnSure_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
 		}
@@ -87,7 +88,7 @@ namespace FenlaBex.WebForm
 				Session["MebName"] = mebName;
 
 				Session.Timeout =60;
-				Response.Redirect("regOK.aspx?mebName='" + mebName + "'");	 
+				Response.Redirect("regOK_e.aspx?mebName='" + mebName + "'");	 
 			}
 		}
 
