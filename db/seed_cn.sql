@@ -24,10 +24,20 @@ INSERT INTO Content (id, Catalogid, Title, Source, Dep, Pressor, IsHot, Content)
 SET IDENTITY_INSERT Content OFF;
 GO
 
--- Trade partners: 1 domestic (Type 0), 2 international (Type 1).
+-- Trade partners: 1 and 3-12 domestic (Type 0, two pages of 10), 2 international (Type 1).
 SET IDENTITY_INSERT Company ON;
 INSERT INTO Company (id, Type, CompName) VALUES (1, 0, N'华东商贸有限公司');
 INSERT INTO Company (id, Type, CompName) VALUES (2, 1, N'环球进出口贸易公司');
+INSERT INTO Company (id, Type, CompName) VALUES (3, 0, N'华北物资贸易公司');
+INSERT INTO Company (id, Type, CompName) VALUES (4, 0, N'华南电器销售公司');
+INSERT INTO Company (id, Type, CompName) VALUES (5, 0, N'西南商贸有限公司');
+INSERT INTO Company (id, Type, CompName) VALUES (6, 0, N'东北机电贸易公司');
+INSERT INTO Company (id, Type, CompName) VALUES (7, 0, N'华中家电批发公司');
+INSERT INTO Company (id, Type, CompName) VALUES (8, 0, N'西北工贸有限公司');
+INSERT INTO Company (id, Type, CompName) VALUES (9, 0, N'江南五金贸易公司');
+INSERT INTO Company (id, Type, CompName) VALUES (10, 0, N'沿海商贸有限公司');
+INSERT INTO Company (id, Type, CompName) VALUES (11, 0, N'中原物产贸易公司');
+INSERT INTO Company (id, Type, CompName) VALUES (12, 0, N'岭南日用品贸易公司');
 SET IDENTITY_INSERT Company OFF;
 GO
 

@@ -110,15 +110,16 @@ namespace FenlaBex
 
             pagedData.CurrentPageIndex = pagenumber - 1;
 
+            string typeParam = "&type=" + HttpUtility.UrlEncode(type);
             if (!pagedData.IsFirstPage)
             {
-                lnkFirst.NavigateUrl = Request.CurrentExecutionFilePath + "?Page=1";
-                lnkPrev.NavigateUrl = Request.CurrentExecutionFilePath + "?Page=" + Convert.ToString(pagenumber - 1);
+                lnkFirst.NavigateUrl = Request.CurrentExecutionFilePath + "?Page=1" + typeParam;
+                lnkPrev.NavigateUrl = Request.CurrentExecutionFilePath + "?Page=" + Convert.ToString(pagenumber - 1) + typeParam;
             }
             if (!pagedData.IsLastPage)
             {
-                lnkNext.NavigateUrl = Request.CurrentExecutionFilePath + "?Page=" + Convert.ToString(pagenumber + 1);
-                lnkLast.NavigateUrl = Request.CurrentExecutionFilePath + "?Page=" + pagedData.PageCount;
+                lnkNext.NavigateUrl = Request.CurrentExecutionFilePath + "?Page=" + Convert.ToString(pagenumber + 1) + typeParam;
+                lnkLast.NavigateUrl = Request.CurrentExecutionFilePath + "?Page=" + pagedData.PageCount + typeParam;
             }
 
             lblPageCount.Text = (pagedData.CurrentPageIndex + 1) + "/" + pagedData.PageCount;
@@ -189,15 +190,16 @@ namespace FenlaBex
 
             pagedData.CurrentPageIndex = pagenumber - 1;
 
+            string typeParam = "&type=" + HttpUtility.UrlEncode(Server.HtmlDecode(lblType.Text));
             if (!pagedData.IsFirstPage)
             {
-                lnkFirst.NavigateUrl = Request.CurrentExecutionFilePath + "?Page=1";
-                lnkPrev.NavigateUrl = Request.CurrentExecutionFilePath + "?Page=" + Convert.ToString(pagenumber - 1);
+                lnkFirst.NavigateUrl = Request.CurrentExecutionFilePath + "?Page=1" + typeParam;
+                lnkPrev.NavigateUrl = Request.CurrentExecutionFilePath + "?Page=" + Convert.ToString(pagenumber - 1) + typeParam;
             }
             if (!pagedData.IsLastPage)
             {
-                lnkNext.NavigateUrl = Request.CurrentExecutionFilePath + "?Page=" + Convert.ToString(pagenumber + 1);
-                lnkLast.NavigateUrl = Request.CurrentExecutionFilePath + "?Page=" + pagedData.PageCount;
+                lnkNext.NavigateUrl = Request.CurrentExecutionFilePath + "?Page=" + Convert.ToString(pagenumber + 1) + typeParam;
+                lnkLast.NavigateUrl = Request.CurrentExecutionFilePath + "?Page=" + pagedData.PageCount + typeParam;
             }
 
             lblPageCount.Text = (pagedData.CurrentPageIndex + 1) + "/" + pagedData.PageCount;

@@ -63,7 +63,7 @@ namespace FenlaBex.about
 					  path=path.Substring(3);
 					 
 					string upath=path.Replace("\\","/");//地址替换 
-					string strscript="document.embeds('Video1').src='"+upath+"';";
+					string strscript="document.embeds['Video1'].src='"+upath+"';";
 					this.Page.RegisterStartupScript("script","<script>"+strscript+"</script>");
 				}
 			}
