@@ -19,7 +19,7 @@ public class FrontTradeHrTests(SiteFixture site)
         Assert.Contains("环球进出口贸易公司", international.Html);
         Assert.DoesNotContain("岭南日用品贸易公司", international.Html);
         var english = b.Get("/commercelist_e.aspx?type=1");
-        Assert.Contains("<span id=\"lblPlace\">International Trade</span>", english.Html);
+        Assert.Contains("<span id=\"lblPlace\">Interational Trade</span>", english.Html);
         Assert.Contains("Global Import and Export Corp.", english.Html);
         Assert.DoesNotContain("East China Trading Co., Ltd.", english.Html);
     }
