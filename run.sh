@@ -25,7 +25,7 @@ DATA=$(cd "$DATA" && pwd)
 # stay with the data, and Web.config can point at this instance's SQL Server port.
 site=$DATA/site
 mkdir -p "$site"
-cp -rsf "$root/src/." "$site/"
+cp -rsn "$root/src/." "$site/"
 rm -rf "$site/obj"
 rm -f "$site/Web.config"
 sed "s/127\.0\.0\.1,1433/127.0.0.1,$SQL_PORT/g" "$root/src/Web.config" > "$site/Web.config"
