@@ -57,7 +57,7 @@ namespace FenlaBex.Admin.about
 
 					//影像产品
 					string upath=path.Replace("\\","/");//地址替换 
-					string strscript="document.embeds('Video1').src='"+upath+"';";
+					string strscript="document.embeds['Video1'].src='"+upath+"';";
 					this.Page.RegisterStartupScript("script","<script>"+strscript+"</script>");
 				}
 			}
