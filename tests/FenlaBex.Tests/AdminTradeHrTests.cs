@@ -129,10 +129,10 @@ public class AdminTradeHrTests(SiteFixture site)
         var list = b.Get("/Admin/companyManag.aspx?type=0");
         Assert.Contains("alert('公司名称不能为空')",
             b.Post(list, new Dictionary<string, string> { ["txtComName"] = "" }, button: "Button1").Html);
-        var edit = b.Post(list, eventTarget: Row(list, "华东商贸有限公司").Edit);
+        var edit = b.Post(list, eventTarget: Row(list, "岭南日用品贸易公司").Edit);
         Assert.Contains("alert('公司名称不能为空')",
             b.Post(edit, new Dictionary<string, string> { ["TxtEditName"] = " " }, button: "Button2").Html);
-        Assert.Contains("华东商贸有限公司", b.Get("/commercelist.aspx?type=0").Html);
+        Assert.Contains("岭南日用品贸易公司", b.Get("/Admin/companyManag.aspx?type=0").Html);
 
         var title = Unique("无内容通知");
         var notice = AddNotice(b, "0", title, "");
