@@ -129,6 +129,7 @@ namespace FenlaBex.Admin
 					}
 					if(!flag)
 						this.Label2.Text="上传图片出错!";
+					else
 				    this.Label2.Text = "";					
 					return flag;
 				}
@@ -162,7 +163,7 @@ namespace FenlaBex.Admin
 				if(objLink.execSqlCommandPro("addPhoto",paraName,paraValue))//添加一条记录，如果成功
 					InitControl();				
 				else
-					Response.Write("<script>alert('删除图片失败！'); </script>"); 							
+					Response.Write("<script>alert('添加图片失败！'); </script>"); 							
 			}
 		}
 

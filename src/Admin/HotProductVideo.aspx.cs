@@ -89,7 +89,7 @@ namespace FenlaBex.Admin
 						string VurlOld=dtData.Rows[0]["Url"].ToString().Trim();
 						this.ViewState.Add("OldVideo",VurlOld);
 						string TempVedio=VurlOld.Replace("\\","/");
-						string strScript="document.embeds('Video1').src='"+TempVedio+"';";
+						string strScript="document.getElementById('Video1').src='"+TempVedio+"';";
 						this.Page.RegisterStartupScript("script","<script>"+strScript+"</script>"); 
 							
 					}

@@ -324,23 +324,22 @@ namespace FenlaBex.Admin
 			// ImageSrc is read from ViewState, so LoadInfo must have set it on the first load.
 			// Otherwise ToString throws.
 			objProduct.Img = this.ViewState["ImageSrc"].ToString();
-			// Single quotes are doubled before the values go to UpdateProductInfo.
-			objProduct.Name = this.txbName.Text.Trim().Replace("'","''");
-			objProduct.Certification = this.txbCertification.Text.Trim().Replace("'","''");
-			objProduct.Content = this.txbContent.Text.Trim().Replace("'","''");
-			objProduct.DeliveryTime  = this.txbDelivery.Text.Trim().Replace("'","''");
-			objProduct.Description = this.txbDescription.Text.Trim().Replace("'","''");
-			objProduct.Dimensions = this.txbDimention.Text.Trim().Replace("'","''");
-			objProduct.Number = this.txbNum.Text.Trim().Replace("'","''");
-			objProduct.Material = this.txbMaterial.Text.Trim().Replace("'","''");
-			objProduct.Origin = this.txbOrigin.Text.Trim().Replace("'","''");
-			objProduct.Output = this.txbOutput.Text.Trim().Replace("'","''");
-			objProduct.Pack = this.txbPack.Text.Trim().Replace("'","''");
-			objProduct.Payment = this.txbPayment.Text.Trim().Replace("'","''");
-			objProduct.Quality = this.txbQuality.Text.Trim().Replace("'","''");
-			objProduct.Standard = this.txbStandard.Text.Trim().Replace("'","''");
-			objProduct.Weight = this.txbWeight.Text.Trim().Replace("'","''");
-            objProduct.Details = this.txaDetails.Text.Trim().Replace("'","''");
+			objProduct.Name = this.txbName.Text.Trim();
+			objProduct.Certification = this.txbCertification.Text.Trim();
+			objProduct.Content = this.txbContent.Text.Trim();
+			objProduct.DeliveryTime  = this.txbDelivery.Text.Trim();
+			objProduct.Description = this.txbDescription.Text.Trim();
+			objProduct.Dimensions = this.txbDimention.Text.Trim();
+			objProduct.Number = this.txbNum.Text.Trim();
+			objProduct.Material = this.txbMaterial.Text.Trim();
+			objProduct.Origin = this.txbOrigin.Text.Trim();
+			objProduct.Output = this.txbOutput.Text.Trim();
+			objProduct.Pack = this.txbPack.Text.Trim();
+			objProduct.Payment = this.txbPayment.Text.Trim();
+			objProduct.Quality = this.txbQuality.Text.Trim();
+			objProduct.Standard = this.txbStandard.Text.Trim();
+			objProduct.Weight = this.txbWeight.Text.Trim();
+            objProduct.Details = this.txaDetails.Text.Trim();
 
 			
 			// 更新产品信息

@@ -195,6 +195,13 @@ namespace FenlaBex.Admin
 		/// <param name="catalog">产品类名名称</param>
 		private void getProductInfoByType(string catalog,string type)
 		{
+			RecordCount = GetRecord(catalog,type);
+			lblRecordCount.Text = RecordCount.ToString();
+			PageCount = RecordCount % this.PageSize == 0 ? RecordCount / this.PageSize : ( RecordCount / this.PageSize ) + 1 ;
+			lblPageCount.Text = PageCount.ToString();
+			ViewState["PageCount"] = PageCount;
+			ViewState["PageIndex"] = CurrentPage;
+
             DataSet xDataSet = CreateSource(catalog,type);
 			
 			Reapter1.DataSource = xDataSet;
@@ -203,8 +210,6 @@ namespace FenlaBex.Admin
 			this.lbnNextPage.Enabled=true;
 			this.lbnPrevPage.Enabled=true;
 
-			// On postbacks other than Page_OnClick, PageCount and CurrentPage are zero, so only
-			// the "previous" link is disabled.
 			if ( this.CurrentPage == ( this.PageCount - 1 ) )
 			{
 				this.lbnNextPage.Enabled=false;

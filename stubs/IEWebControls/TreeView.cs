@@ -35,6 +35,7 @@ namespace Microsoft.Web.UI.WebControls
 	public class TreeNodeCollection : CollectionBase
 	{
 		public void Add(TreeNode node) { List.Add(node); }
+		public TreeNode this[int index] { get { return (TreeNode)List[index]; } }
 
 		internal void Render(HtmlTextWriter writer)
 		{
