@@ -112,7 +112,7 @@ namespace FenlaBex.ProductBag
                   {
                       string strURL = table.Rows[0]["Url"].ToString().Trim();
                       string strURL1 = strURL.Replace("\\", "/");
-                      string strScript = "document.embeds('Video1').src='" + strURL1 + "';";
+                      string strScript = "document.getElementById('Video1').src='" + strURL1 + "';";
                       Page.RegisterStartupScript("script", "<script>" + strScript + "</script>");
                   }
               }

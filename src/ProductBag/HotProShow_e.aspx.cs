@@ -139,7 +139,7 @@ namespace FenlaBex.ProductBag
 				{
 					string strFileName	=	table.Rows[0]["Url"].ToString().Trim();
 					string strFilePath	=	strFileName.Replace("\\","/");
-					string strScript					= "document.embeds('Video1').src='"+strFilePath+"';";
+					string strScript					= "document.getElementById('Video1').src='"+strFilePath+"';";
 					Page.RegisterStartupScript("script","<script>"+strScript+"</script>");
 				}
 			}

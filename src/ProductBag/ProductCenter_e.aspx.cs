@@ -61,6 +61,7 @@ namespace FenlaBex.ProductBag
 		/// </summary>
 		private void InitializeComponent()
 		{    
+			this.RepeaterMain.ItemDataBound += new System.Web.UI.WebControls.RepeaterItemEventHandler(this.RepeaterMain_ItemDataBound);
 			this.Load += new System.EventHandler(this.Page_Load);
 
 		}

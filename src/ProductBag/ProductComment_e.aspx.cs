@@ -105,7 +105,7 @@ namespace FenlaBex.ProductBag
 		private void Navigator()
 		{
 			string strPID	= Request["ProductID"];
-			DBLink db		= new DBLink();
+			DBLink db		= new DBLink(DBLink._SymbolLinkIndex.NewEnglish);
 			DataSet ds		= new DataSet();
 			string[] voParams = { "@ProductID" };
 			string[] voValues = { strPID };

@@ -39,7 +39,6 @@ namespace FenlaBex.ProductBag
 		{
 			if(!IsPostBack)
 			{
-				LoadPrdInfoForPage();
 				CurrentPage=0;
 				ViewState["PageIndex"]	= CurrentPage;
 				RecordCount		= GetRecord();
@@ -48,6 +47,7 @@ namespace FenlaBex.ProductBag
 				PageCount		= RecordCount % PageSize ==0 ? RecordCount / PageSize : (RecordCount / PageSize )+ 1;
 				lblPageCount.Text	= PageCount.ToString();
 				ViewState["PageCount"]	= PageCount;
+				LoadPrdInfoForPage();
 				Navigator();
 			}
 		}

@@ -30,7 +30,6 @@ namespace FenlaBex.ProductBag
             if (!IsPostBack)
             {
                 #region Paging
-                LoadPrdInfoForPage();
                 CurrentPage = 0;
                 this.ViewState["PageIndex"] =0;
                 #endregion Paging
@@ -40,6 +39,7 @@ namespace FenlaBex.ProductBag
                 PageCount = RecordCount % PageSize == 0 ? RecordCount / PageSize : RecordCount / PageSize + 1;
                 lblPageCount.Text = PageCount.ToString();
                 this.ViewState["PageCount"] = PageCount;
+                LoadPrdInfoForPage();
 
                 Navigator();
             }
