@@ -10,8 +10,6 @@ public class AdminMembersTests(SiteFixture site)
 {
     static readonly byte[] Gif = Convert.FromBase64String("R0lGODlhAQABAIAAAP///wAAACH5BAEAAAAALAAAAAABAAEAAAICRAEAOw==");
 
-    static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
-
     static string NameEnding(Page page, string id) =>
         Regex.Match(page.Html, "name=\"([^\"]*" + id + ")\"").Groups[1].Value;
 

@@ -7,8 +7,6 @@ namespace FenlaBex.Tests;
 [Collection("site")]
 public class AdminNewsTests(SiteFixture site)
 {
-    static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
-
     /// <summary>Logs in and opens the menu frame, which sets the session flag the catalog page needs.</summary>
     Browser Admin(string edition = "0")
     {

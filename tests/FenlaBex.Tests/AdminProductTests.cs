@@ -10,8 +10,6 @@ public class AdminProductTests(SiteFixture site)
 {
     static readonly byte[] Gif = Convert.FromBase64String("R0lGODlhAQABAIAAAP///wAAACwAAAAAAQABAAACAkQBADs=");
 
-    static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
-
     Browser Admin()
     {
         var b = new Browser(site);

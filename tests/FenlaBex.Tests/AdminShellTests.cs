@@ -8,8 +8,6 @@ namespace FenlaBex.Tests;
 [Collection("site")]
 public class AdminShellTests(SiteFixture site)
 {
-    static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
-
     /// <summary>Opens LV/manaInfo.aspx as the seeded administrator.</summary>
     (Browser, Page) Users()
     {

@@ -7,8 +7,6 @@ namespace FenlaBex.Tests;
 [Collection("site")]
 public class AdminTradeHrTests(SiteFixture site)
 {
-    static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
-
     Browser Admin()
     {
         var b = new Browser(site);

@@ -31,6 +31,9 @@ public sealed class Browser
         { Timeout = TimeSpan.FromMinutes(3) };
     }
 
+    /// <summary>A name no other test uses: the prefix and 8 random hex digits.</summary>
+    public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
+
     /// <summary>Logs in on the back office's login page; edition "0" Chinese, "1" English.</summary>
     public Page LoginAdmin(string edition = "0", string user = "admin", string password = "admin") =>
         Post(Get("/Admin/LV/login.aspx"), new Dictionary<string, string>

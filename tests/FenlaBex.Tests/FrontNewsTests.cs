@@ -7,8 +7,6 @@ namespace FenlaBex.Tests;
 [Collection("site")]
 public class FrontNewsTests(SiteFixture site)
 {
-    static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
-
     static string Href(Page page, string id) =>
         Attr(Regex.Match(page.Html, "<a[^>]*id=\"" + id + "\"[^>]*>").Value, "href");
 

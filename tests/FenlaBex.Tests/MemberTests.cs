@@ -7,8 +7,6 @@ namespace FenlaBex.Tests;
 [Collection("site")]
 public class MemberTests(SiteFixture site)
 {
-    static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
-
     static Page Register(Browser b, string page, string name, string pwd = "pw123", string confirm = null) =>
         b.Post(b.Get(page), new Dictionary<string, string>
         {
