@@ -8,6 +8,7 @@
 <head>
 <title>首页</title>
 <meta http-equiv="Content-Type" content="text/html; charset=utf-8">
+<link rel="stylesheet" type="text/css" href="style.css">
 </head>
 <body>
 <form id="Form1" method="post" runat="server">

@@ -1,4 +1,5 @@
 <%@ Control language="c#" Codebehind="HeadBar.ascx.cs" AutoEventWireup="false" Inherits="FenlaBex.HeadBar" %>
+<link rel="stylesheet" type="text/css" href="/style.css">
 <table width="778" border="0" cellspacing="0" cellpadding="4" align="center" class="style<%# style_value %>">
   <tr>
     <td><a href="/Default.aspx"><b>FenlaBex</b></a></td>

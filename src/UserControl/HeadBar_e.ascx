@@ -1,4 +1,5 @@
 <%@ Control language="c#" Codebehind="HeadBar_e.ascx.cs" AutoEventWireup="false" Inherits="FenlaBex.UserControl.HeadBar_e" %>
+<link rel="stylesheet" type="text/css" href="/style.css">
 <table width="778" border="0" cellspacing="0" cellpadding="4" align="center" class="style<%# style_value %>">
   <tr>
     <td><a href="/Default_e.aspx"><b>FenlaBex</b></a></td>

@@ -252,6 +252,10 @@ public class AdminNewsTests(SiteFixture site)
         {
             b.Post(chosen, button: "Button1");
             Assert.Contains("class=\"style2\"", b.Get("/Default.aspx").Html);
+            var sub = b.Get("/new/newList.aspx").Html;
+            Assert.Contains("href=\"/style.css\"", sub);
+            Assert.Contains("class=\"style2\"", sub);
+            Assert.Contains(".style2 {", b.Get("/style.css").Html);
         }
         finally
         {
