@@ -17,8 +17,8 @@ public class AdminTradeHrTests(SiteFixture site)
     /// <summary>The grid row showing <paramref name="text"/>: its checkbox id and the post-back target of its 编辑 link.</summary>
     static (string Id, string Edit) Row(Page page, string text)
     {
-        var m = Regex.Match(page.Html, "name=\"chkSel\" value='(\\d+)'></td><td>" + Regex.Escape(text)
-            + "</td>(?:(?!</tr>).)*__doPostBack\\((?:'|&#39;)([^'&]+)(?:'|&#39;)[^>]*>编辑</a>", RegexOptions.Singleline);
+        var m = Regex.Match(page.Html, "name=\"chkSel\" value='(\\d+)'></td><td>(?:<a [^>]*>)?" + Regex.Escape(text)
+            + "(?:</a>)?</td>(?:(?!</tr>).)*__doPostBack\\((?:'|&#39;)([^'&]+)(?:'|&#39;)[^>]*>编辑</a>", RegexOptions.Singleline);
         Assert.True(m.Success, "no row with " + text + ":\n" + page.Html);
         return (m.Groups[1].Value, m.Groups[2].Value);
     }
@@ -73,8 +73,10 @@ public class AdminTradeHrTests(SiteFixture site)
         var title = Unique("贸易通知");
         var list = AddNotice(b, "1", title, "<p>初稿正文</p>", "2020-03-05");
         Assert.Equal("/Admin/Trade/TradeManage.aspx", list.Url.AbsolutePath);
-        Assert.Contains("<td>" + title + "</td><td>2020-03-05</td>", list.Html);
         var row = Row(list, title);
+        var link = Regex.Match(list.Html, "<td><a href='([^']+)' target=\"_blank\">" + Regex.Escape(title) + "</a></td><td>2020-03-05</td>");
+        Assert.Equal("../../commercedetail.aspx?type=1&amp;id=" + row.Id, link.Groups[1].Value);
+        Assert.Contains("<p>初稿正文</p>", b.Get(new Uri(list.Url, WebUtility.HtmlDecode(link.Groups[1].Value)).ToString()).Html);
 
         var edit = b.Post(list, eventTarget: row.Edit);
         Assert.Equal("/Admin/Trade/TradeEdit.aspx", edit.Url.AbsolutePath);
@@ -84,7 +86,7 @@ public class AdminTradeHrTests(SiteFixture site)
         var retitled = title.Replace("通知", "公告");
         list = b.Post(edit, new Dictionary<string, string> { ["txtTitle"] = retitled, ["EditorContent"] = "<p>修改后的正文</p>" }, button: "cmdSave");
         Assert.Equal("?type=1", list.Url.Query);
-        Assert.Contains("<td>" + retitled + "</td><td>2020-03-05</td>", list.Html);
+        Assert.Contains(">" + retitled + "</a></td><td>2020-03-05</td>", list.Html);
         var detail = b.Get("/commercedetail.aspx?type=1&id=" + row.Id);
         Assert.Contains(retitled, detail.Html);
         Assert.Contains("<p>修改后的正文</p>", detail.Html);

@@ -20,7 +20,9 @@
         <asp:TemplateColumn HeaderText="选择">
           <ItemTemplate><input type="checkbox" name="chkSel" value='<%# DataBinder.Eval(Container.DataItem,"id") %>'></ItemTemplate>
         </asp:TemplateColumn>
-        <asp:BoundColumn DataField="Title" HeaderText="标题"></asp:BoundColumn>
+        <asp:TemplateColumn HeaderText="标题">
+          <ItemTemplate><a href='../../commercedetail.aspx?type=<%# DataBinder.Eval(Container.DataItem,"Type") %>&amp;id=<%# DataBinder.Eval(Container.DataItem,"id") %>' target="_blank"><%# DataBinder.Eval(Container.DataItem,"Title") %></a></ItemTemplate>
+        </asp:TemplateColumn>
         <asp:BoundColumn DataField="Time" HeaderText="日期"></asp:BoundColumn>
         <asp:ButtonColumn ButtonType="LinkButton" Text="编辑" CommandName="Modify" HeaderText="编辑"></asp:ButtonColumn>
       </Columns>
