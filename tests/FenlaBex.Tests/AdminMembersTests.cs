@@ -112,6 +112,34 @@ public class AdminMembersTests(SiteFixture site)
         Assert.DoesNotContain(name, ByStatus("全部").Html);
     }
 
+    static void SubmitResume(SiteFixture site, string name, string tell)
+    {
+        var visitor = new Browser(site);
+        Assert.Contains("提交成功", visitor.Post(visitor.Get("/WebForm/JianLiInfo.aspx"), new Dictionary<string, string>
+        {
+            ["txtName"] = name, ["txtBirth"] = "1990-01-02", ["txtEmail"] = "r@example.com", ["txtPostCode"] = "100000", ["txtTell"] = tell,
+        }, button: "btnSure").Html);
+    }
+
+    /// <summary>The ids of the résumés named <paramref name="name"/> in the admin list of the given status.</summary>
+    static List<string> ResumeIds(Browser admin, string name, string status = "全部") =>
+        Regex.Matches(admin.Post(admin.Get("/Admin/LV/JianLi.aspx"), new Dictionary<string, string> { ["DropDownList1"] = status },
+            eventTarget: "DropDownList1").Html, "<td>(\\d+)</td><td>" + name + "</td>").Select(m => m.Groups[1].Value).ToList();
+
+    [Fact]
+    public void DeletingAResumeKeepsAnotherOfTheSameName()
+    {
+        var name = Unique("同名");
+        SubmitResume(site, name, "11111111");
+        SubmitResume(site, name, "22222222");
+        var admin = new Browser(site);
+        admin.LoginAdmin();
+        var ids = ResumeIds(admin, name);
+        Assert.Equal(2, ids.Count);
+        admin.Post(admin.Get("/Admin/LV/JianLiManag.aspx?JL_ID=" + ids[0] + "&JL_Static=0"), button: "btnSure");
+        Assert.Equal(new[] { ids[1] }, ResumeIds(admin, name));
+    }
+
     [Fact]
     public void UploadedPictureSetAsBottomShowsOnTheHomePage()
     {

@@ -144,10 +144,11 @@ namespace FenlaBex.Admin.LV
 
 		private void btnSure_Click(object sender, System.EventArgs e)
 		{
-			string curName = txtName.Text;
+			String sendValue = Request.QueryString["JL_ID"];
+			int JL_ID = Convert.ToInt32(sendValue);
 			
 			EmployerManager objEmployerManager = new EmployerManager();
-			objEmployerManager.deleteEmployer(curName);
+			objEmployerManager.deleteEmployer(JL_ID);
 			
 			Response.Write("<script language=JavaScript>opener.location.href=opener.location.href;opener=null;window.close();</script>");
 		}

@@ -85,9 +85,9 @@ namespace FenlaBex.Business.LV.Entity
 		private const string FetchJLSql="select * from  JianLi where JL_ID=@JL_ID";			//定义根据编号取该记录的值的SQL语句
 
 		/// <summary>
-		/// Deletes by name, not by id, so every résumé sharing that name is removed at once.
+		/// Deletes by id, so a résumé sharing its name with another leaves the other in place.
 		/// </summary>
-		private const string deleteJLSql="delete from  JianLi where JL_Name=@JL_Name";		//定义删除记录的SQL语句			
+		private const string deleteJLSql="delete from  JianLi where JL_ID=@JL_ID";		//定义删除记录的SQL语句			
 
 		/// <summary>
 		/// Newest first, ordered by JL_Date. That column is set from a string, so the order depends
@@ -119,7 +119,7 @@ namespace FenlaBex.Business.LV.Entity
             set 
             {
                 jlName = value;
-                // Without this flag the name is sent as NULL on insert and delete.
+                // Without this flag the name is sent as NULL on insert.
                 isjlNameSet=true;//设置此字段被复制，才能真正赋值
             }
          
@@ -369,7 +369,7 @@ namespace FenlaBex.Business.LV.Entity
 		}
 
 		/// <summary>
-		/// Requires JLName. With it unset, NULL matches nothing and no row is removed.
+		/// Requires JLId. With it unset, NULL matches nothing and no row is removed.
 		/// </summary>
 		public void DeleteEmployer()						//删除简历
 		{
@@ -380,7 +380,7 @@ namespace FenlaBex.Business.LV.Entity
 				SqlCommand cmd=new SqlCommand();
 				cmd.Connection=conn;
 				cmd.CommandText=deleteJLSql;
-				cmd.Parameters.Add("@JL_Name",(isjlNameSet?(object)JLName:Convert.DBNull));
+				cmd.Parameters.Add("@JL_ID",(isjlIdSet?(object)JLId:Convert.DBNull));
 				
 
 				cmd.ExecuteNonQuery();

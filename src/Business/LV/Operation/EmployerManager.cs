@@ -65,12 +65,12 @@ namespace FenlaBex.Business.LV.Operation
 
 
         /// <summary>
-        /// Removes all résumés carrying delName, not just one.
+        /// Removes the one résumé whose JL_ID is delId.
         /// </summary>
-        public void deleteEmployer(string delName)		//删除简历
+        public void deleteEmployer(int delId)		//删除简历
         {
             Employer em = new Employer();
-            em.JLName = delName;
+            em.JLId = delId;
 
             em.DeleteEmployer();
         }
