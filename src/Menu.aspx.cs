@@ -47,9 +47,9 @@ namespace FenlaBex
 			if(!this.IsPostBack)
 			{
 				Session["flag"] = "User";
-				if( Session["flag"]==null)
+				if( Session["UserRole"]==null)
 				{
-					Response.Redirect("");
+					Response.Redirect("LV/login.aspx");
 					return;
 				}
 					string strUserId = Session["userId"].ToString();

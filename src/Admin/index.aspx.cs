@@ -17,6 +17,8 @@ namespace FenlaBex.Admin
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{			
+			if(Session["UserRole"]==null)
+				Response.Redirect("LV/login.aspx");
 			if(!this.IsPostBack)
 			{
 				string strAdmin=Session["UserRole"].ToString();

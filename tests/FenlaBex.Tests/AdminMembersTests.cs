@@ -141,6 +141,45 @@ public class AdminMembersTests(SiteFixture site)
     }
 
     [Fact]
+    public void MemberResumeAndPicturePagesSendAVisitorWithoutASessionToTheLoginPage()
+    {
+        const string login = "/Admin/LV/login.aspx";
+        var name = Unique("会员");
+        var resume = Unique("简历");
+        SubmitResume(site, resume, "12345678");
+        var admin = new Browser(site);
+        admin.LoginAdmin();
+        var list = admin.Post(admin.Get("/Admin/LV/MebManagement.aspx"), new Dictionary<string, string> { ["txtAddMeb"] = name },
+            button: "btnAddMeb");
+        var editor = admin.Post(admin.Get("/Admin/LV/EditMeb.aspx?sendMeb=" + WebUtility.UrlEncode(name)), button: "btnEdit");
+        var detail = admin.Get("/Admin/LV/JianLiManag.aspx?JL_ID=" + ResumeIds(admin, resume).Single() + "&JL_Static=0");
+        var right = admin.Get("/Admin/LV/ManageRight.aspx");
+        var photos = admin.Get("/Admin/LV/FrontPhotoManag.aspx");
+
+        var visitor = new Browser(site);
+        Assert.Equal(login, visitor.Get("/Admin/LV/MebManagement.aspx").Url.AbsolutePath);
+        Assert.Equal(login, visitor.Get("/Admin/LV/JianLi.aspx").Url.AbsolutePath);
+        // Forms opened while logged in, posted back from a browser whose session holds nothing.
+        var added = Unique("会员");
+        Assert.Equal(login, visitor.Post(list, new Dictionary<string, string> { ["txtAddMeb"] = added }, button: "btnAddMeb").Url.AbsolutePath);
+        Assert.Equal(login, visitor.Post(list, Click("deleteBtn", new() { ["txtAddMeb"] = "", ["UserList"] = OptionValue(list, name) })).Url.AbsolutePath);
+        Assert.Equal(login, visitor.Post(editor, new Dictionary<string, string> { ["realName"] = "李四" }, button: "btnSure").Url.AbsolutePath);
+        Assert.Equal(login, visitor.Post(detail, new Dictionary<string, string> { ["JLStatic"] = "RadioButton3" }, button: "Button1").Url.AbsolutePath);
+        Assert.Equal(login, visitor.Post(detail, button: "btnSure").Url.AbsolutePath);
+        Assert.Equal(login, visitor.Post(right, new Dictionary<string, string> { ["TextBox1"] = Unique("说明"), ["txtAllPic"] = null, ["txtRight"] = null },
+            button: "SureBtn").Url.AbsolutePath);
+        Assert.Equal(login, visitor.Post(photos, new Dictionary<string, string> { ["ModuleList"] = "底端产品中心图片", ["txtAllPic"] = null },
+            eventTarget: "ModuleList").Url.AbsolutePath);
+
+        var members = admin.Get("/Admin/LV/MebManagement.aspx").Html;
+        Assert.Contains(">" + name + "<", members);
+        Assert.DoesNotContain(added, members);
+        Assert.DoesNotContain("李四", admin.Get("/Admin/LV/EditMeb.aspx?sendMeb=" + WebUtility.UrlEncode(name)).Html);
+        Assert.Single(ResumeIds(admin, resume, "未处理"));
+        Assert.Equal(right.Fields["TextBox1"], admin.Get("/Admin/LV/ManageRight.aspx").Fields["TextBox1"]);
+    }
+
+    [Fact]
     public void UploadedPictureSetAsBottomShowsOnTheHomePage()
     {
         var file = Unique("pic") + ".gif";

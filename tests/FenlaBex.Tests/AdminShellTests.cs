@@ -136,6 +136,25 @@ public class AdminShellTests(SiteFixture site)
     }
 
     [Fact]
+    public void ShellPagesSendAVisitorWithoutASessionToTheLoginPage()
+    {
+        const string login = "/Admin/LV/login.aspx";
+        var visitor = new Browser(site);
+        Assert.Equal(login, visitor.Get("/Admin/index.aspx").Url.AbsolutePath);
+        Assert.Equal(login, visitor.Get("/Admin/Menu.aspx").Url.AbsolutePath);
+
+        // Forms opened while logged in, posted back from a browser whose session holds nothing.
+        var (admin, users) = Users();
+        var name = Unique("x");
+        Assert.Equal(login, visitor.Post(admin.Post(users, button: "btnAddUser"), new Dictionary<string, string>
+            { ["txtRoleName"] = name, ["txtPwd"] = "pw", ["txtCPwd"] = "pw", ["RoleType"] = "rdbType1" }, button: "Button1").Url.AbsolutePath);
+        Assert.Null(Row(admin, admin.Get("/Admin/LV/manaInfo.aspx"), name).Item2);
+        var own = admin.Post(admin.Get("/Admin/LV/userinfo.aspx"), button: "btnChangePwd");
+        Assert.Equal(login, visitor.Post(own, new Dictionary<string, string>
+            { ["txtOldPwd"] = "admin", ["txtPwd"] = "admin", ["txtSurePwd"] = "admin" }, button: "btnSurePwd").Url.AbsolutePath);
+    }
+
+    [Fact]
     public void AdministratorAddsAUserWhoThenLogsIn()
     {
         var (admin, users) = Users();

@@ -95,6 +95,42 @@ public class AdminTradeHrTests(SiteFixture site)
         Assert.DoesNotContain(retitled, b.Get("/commercedetail.aspx?type=1&id=" + row.Id).Html);
     }
 
+    /// <summary>The page of the domestic notice list that shows <paramref name="title"/>, or null.</summary>
+    static Page Listed(Browser b, string title)
+    {
+        var page = b.Get("/Admin/Trade/TradeManage.aspx?type=0");
+        for (int n = 2; !page.Html.Contains(">" + title + "<"); n++)
+        {
+            var link = Regex.Match(page.Html, "__doPostBack\\((?:'|&#39;)([^'&]+)(?:'|&#39;)[^>]*>" + n + "</a>");
+            if (!link.Success) return null;
+            page = b.Post(page, eventTarget: link.Groups[1].Value);
+        }
+        return page;
+    }
+
+    [Fact]
+    public void NoticePostBacksWithoutASessionGoToTheLoginPageAndChangeNothing()
+    {
+        const string login = "/Admin/LV/login.aspx";
+        var b = Admin();
+        var title = Unique("会话通知");
+        AddNotice(b, "0", title, "<p>正文</p>");
+        var list = Listed(b, title);
+        var row = Row(list, title);
+        var form = b.Get("/Admin/Trade/TradeAdd.aspx?type=0");
+        var edit = b.Post(list, eventTarget: row.Edit);
+
+        // Forms opened while logged in, posted back from a browser whose session holds nothing.
+        var visitor = new Browser(site);
+        var other = Unique("无会话通知");
+        var fields = new Dictionary<string, string> { ["txtTitle"] = other, ["EditorContent"] = "<p>x</p>" };
+        Assert.Equal(login, visitor.Post(form, fields, button: "cmdSave").Url.AbsolutePath);
+        Assert.Equal(login, visitor.Post(edit, fields, button: "cmdSave").Url.AbsolutePath);
+        Assert.Equal(login, Delete(visitor, list, row.Id).Url.AbsolutePath);
+        Assert.Null(Listed(b, other));
+        Assert.NotNull(Listed(b, title));
+    }
+
     [Fact]
     public void OpeningAddedAndEditedShowsOnThePublicListAndDetail()
     {

@@ -23,6 +23,8 @@ namespace FenlaBex.Admin.LV
 	
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserRole"] == null)
+				Response.Redirect("login.aspx");
 			if (!Page.IsPostBack)
 			{				
 				BindMebData(); 

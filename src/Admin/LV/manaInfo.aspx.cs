@@ -51,11 +51,10 @@ namespace FenlaBex.Admin.LV
 		#region Server 事件
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserRole"]==null)
+				Response.Redirect("login.aspx");
 			if (!Page.IsPostBack)
 			{
-				if(Session["UserRole"]==null)
-					Response.Redirect("login.aspx");
-
 				BindToDgRoles();
 			}
 			if(Session["Type"].ToString()!="1"&&Session["Type"].ToString()!="2")

@@ -32,11 +32,10 @@ namespace FenlaBex.Admin.LV
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// 在此处放置用户代码以初始化页面
+			if(Session["UserRole"]==null)
+				Response.Redirect("login.aspx");
 			if (!Page.IsPostBack)
 			{
-				if(Session["UserRole"]==null)
-					Response.Redirect("login.aspx");
-
 				this.lblUserName.Text=Session["UserRole"].ToString(); 
 				this.Label1.Text = Session["UserRole"].ToString();
 				

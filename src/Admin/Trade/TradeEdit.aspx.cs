@@ -51,10 +51,10 @@ namespace FenlaBex.Admin.Trade
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// 在此处放置用户代码以初始化页面		
+			if(Session["UserRole"] == null) //用户如未登录则转跳至登录页面
+				Response.Redirect("../LV/login.aspx");
 			if (!this.IsPostBack) 
 			{   
-				if(Session["UserRole"] == null) //用户如未登录则转跳至登录页面
-					Response.Redirect("../LV/login.aspx");
 				try
 				{
 					
