@@ -22,7 +22,7 @@ namespace FenlaBex
 				}
 				else
 				{
-					this.edition_value=Request.QueryString["edition"].ToString();
+					this.edition_value=Request.QueryString["edition"]!=null ? Request.QueryString["edition"] : Session["edition_value"].ToString();
 					this.DataBind();
 				}
 			}

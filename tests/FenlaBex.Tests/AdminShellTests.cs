@@ -58,10 +58,13 @@ public class AdminShellTests(SiteFixture site)
     [Fact]
     public void FramesetHoldsTitleMenuAndMainFrames()
     {
-        var page = new Browser(site).LoginAdmin("1");
+        var b = new Browser(site);
+        var page = b.LoginAdmin("1");
         Assert.Contains("<frame name=\"topFrame\" src=\"top.aspx?editon_value=1\"", page.Html);
         Assert.Contains("<frame name=\"menu\" src=\"Menu.aspx\">", page.Html);
         Assert.Contains("<frame name=\"main\" src=\"index.aspx\">", page.Html);
+        // Without the edition in the address the frameset keeps the edition chosen at log-in.
+        Assert.Contains("<frame name=\"topFrame\" src=\"top.aspx?editon_value=1\"", b.Get("/Admin/Default.aspx").Html);
     }
 
     [Fact]
