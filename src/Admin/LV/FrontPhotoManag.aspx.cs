@@ -129,6 +129,7 @@ namespace FenlaBex.Admin.LV
 						}
 						catch
 						{
+							Response.Write ("<script>alert(\"上传失败！\")</script>");
 						}
 					}
 					else

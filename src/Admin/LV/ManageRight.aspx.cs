@@ -40,7 +40,7 @@ namespace FenlaBex.Admin.LV
 
             for (int intCunt = 0; intCunt < txtRight.Items.Count; intCunt++)
             {
-                for (int i = 0; i < txtAllPic.Items.Count; i++)
+                for (int i = txtAllPic.Items.Count - 1; i >= 0; i--)
                     if (txtAllPic.Items[i].Text == txtRight.Items[intCunt].Text)
                         txtAllPic.Items.Remove(txtAllPic.Items[i]);
             }
@@ -196,7 +196,7 @@ namespace FenlaBex.Admin.LV
             BindText();
             for (int intCnt = 0; intCnt < txtRight.Items.Count; intCnt++)
             {
-                for (int i = 0; i < txtAllPic.Items.Count; i++)
+                for (int i = txtAllPic.Items.Count - 1; i >= 0; i--)
                     if (txtAllPic.Items[i].Text == txtRight.Items[intCnt].Text)
                         txtAllPic.Items.Remove(txtAllPic.Items[i]);
             }
