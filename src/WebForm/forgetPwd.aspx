@@ -13,7 +13,7 @@
 <table align="center" cellpadding="4" style="border:1px solid #9ab;">
   <tr><td align="center"><b>忘记密码</b></td></tr>
   <tr><td>如果您忘记了密码，请与本站管理员联系，并告知您的用户名。<br>
-    管理员核实后将为您重置密码，新密码为6个零（000000），登录后请妥善保管。</td></tr>
+    管理员核实后将为您重置密码并告知您新的临时密码，登录后请妥善保管。</td></tr>
   <tr><td align="center"><a href="../Default.aspx">返回首页</a></td></tr>
 </table>
 <uc1:BottomBar id="BottomBar1" runat="server"></uc1:BottomBar>

@@ -13,7 +13,7 @@
 <table align="center" cellpadding="4" style="border:1px solid #9ab;">
   <tr><td align="center"><b>Forgot your password?</b></td></tr>
   <tr><td>Please contact the site administrator and give your user name.<br>
-    The administrator will reset your password to six zeros (000000).</td></tr>
+    The administrator will reset your password and give you the new temporary password.</td></tr>
   <tr><td align="center"><a href="../Default_e.aspx">Back to the home page</a></td></tr>
 </table>
 <uc1:BottomBar_e id="BottomBar_e1" runat="server"></uc1:BottomBar_e>

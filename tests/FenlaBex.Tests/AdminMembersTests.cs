@@ -50,14 +50,18 @@ public class AdminMembersTests(SiteFixture site)
         var reread = admin.Get("/Admin/LV/" + url);
         Assert.Contains("value=\"张三\"", reread.Html);
         Assert.Matches("value=\"boy\"[^>]*checked", reread.Html);
-        Assert.Contains("重置成功", admin.Post(reread, button: "btnReSet").Html);
+        var password = Regex.Match(admin.Post(reread, button: "btnReSet").Html, "重置成功,新密码为(\\w+)！").Groups[1].Value;
+        Assert.NotEqual("", password);
 
-        var visitor = new Browser(site);
-        var home = visitor.Get("/Default.aspx");
-        string box = NameEnding(home, "ImageButton5");
-        var loggedIn = visitor.Post(home, Click(box, new()
-            { [NameEnding(home, "TextBox1")] = name, [NameEnding(home, "TextBox2")] = "000000" }));
-        Assert.Contains("登陆成功！", loggedIn.Html);
+        Page LogIn(string pwd)
+        {
+            var visitor = new Browser(site);
+            var home = visitor.Get("/Default.aspx");
+            return visitor.Post(home, Click(NameEnding(home, "ImageButton5"), new()
+                { [NameEnding(home, "TextBox1")] = name, [NameEnding(home, "TextBox2")] = pwd }));
+        }
+        Assert.DoesNotContain("登陆成功！", LogIn("000000").Html);
+        Assert.Contains("登陆成功！", LogIn(password).Html);
 
         list = admin.Get("/Admin/LV/MebManagement.aspx");
         var after = admin.Post(list, Click("deleteBtn", new() { ["UserList"] = OptionValue(list, name) }));

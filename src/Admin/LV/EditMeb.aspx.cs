@@ -182,8 +182,8 @@ namespace FenlaBex.Admin.LV
 			//会员名
 			String Name = txtMebName.Value;
 			MebManager objMebManager = new MebManager();
-			objMebManager.UpdataMebPwd ( Name );
-			Response.Write ("<script>alert(\"重置成功,新密码为6个零！\")</script>");
+			String NewPwd = objMebManager.UpdataMebPwd ( Name );
+			Response.Write ("<script>alert(\"重置成功,新密码为" + NewPwd + "！\")</script>");
 			BindToText();
 		}
 	}

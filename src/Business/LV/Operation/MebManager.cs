@@ -55,12 +55,16 @@ namespace FenlaBex.Business.LV.Operation
 			mymeb.UpdataMeb();
 		}
 
-		public void UpdataMebPwd(string mebName)
+		public string UpdataMebPwd(string mebName)
 		{
 			Meb mymeb = new Meb();			
 			mymeb.MebName = mebName;
-			mymeb.MebPassword = "000000";
+			//随机生成12位十六进制临时密码
+			byte[] pwdBytes = new byte[6];
+			new System.Security.Cryptography.RNGCryptoServiceProvider().GetBytes(pwdBytes);
+			mymeb.MebPassword = System.BitConverter.ToString(pwdBytes).Replace("-", "");
 			mymeb.UpdataMebPwd();
+			return mymeb.MebPassword;
 		}
 
 		public void InsertMebMessage(string mebName,string mebPwd,string mebEmailTest,string mebRealName,bool sex,string mebCompany,string mebCompanyAddr,string mebPostCode,string mebTell,string mebFax,string mebRemark)
