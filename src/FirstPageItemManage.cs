@@ -189,8 +189,8 @@ namespace FenlaBex {
 																oCmd.Parameters.Add("@ItemId",ItemId);
 																// ExecuteScalar returns null when there is no row,
 																// for example a block with Catalogid 0 that has no
-																// category row, and ToString then throws.
-																string s=oCmd.ExecuteScalar().ToString();
+																// category row; the name is then empty.
+																string s=Convert.ToString(oCmd.ExecuteScalar());
 																return s;
 												}
 												catch(Exception objException){
@@ -223,8 +223,8 @@ namespace FenlaBex {
 																myDataAdapter.SelectCommand=oCmd;
 																oCmd.Parameters.Add("@ItemId",ItemId);
 																// Unlike GetNewCatalogName, this reads FirstPageItem
-																// alone, so a block with Catalogid 0 still returns a
-																// value. A missing ItemId makes ToString throw.
+																// alone, so a block with Catalogid 0 still returns its
+																// id. A missing ItemId makes ToString throw.
 																string s=oCmd.ExecuteScalar().ToString();
 																return s;
 												}

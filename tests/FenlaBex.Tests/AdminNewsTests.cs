@@ -226,6 +226,29 @@ public class AdminNewsTests(SiteFixture site)
     }
 
     [Fact]
+    public void HomePageOpensAfterTheBlockCatalogIsDeleted()
+    {
+        var b = Admin();
+        var name = Unique("块类别");
+        AddCatalog(b, name);
+        var cid = CatalogId(b.Get("/new/newList.aspx"), name);
+        var noFile = new Dictionary<string, (string, byte[])> { ["UploadImage"] = ("", Array.Empty<byte>()) };
+        var edit = EditBlock(b, "1");
+        var before = edit.Fields["DDlNewCata"];
+        try
+        {
+            b.Post(edit, new Dictionary<string, string> { ["DDlNewCata"] = cid }, button: "btnSave", files: noFile);
+            var list = b.Get("/Admin/PrefixManage.aspx");
+            Assert.DoesNotContain(name, b.Post(list, eventTarget: RowLink(list, name, "删除")).Html);
+            Assert.Equal(HttpStatusCode.OK, new Browser(site).Get("/Default.aspx").Status);
+        }
+        finally
+        {
+            b.Post(edit, new Dictionary<string, string> { ["DDlNewCata"] = before }, button: "btnSave", files: noFile);
+        }
+    }
+
+    [Fact]
     public void UploadedBlockPictureIsServedByPhotoView()
     {
         var b = Admin();
