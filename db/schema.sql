@@ -108,6 +108,7 @@ CREATE TABLE CommonType (
 );
 
 -- Products. P_Img is a path such as ..\Uploads\x.jpg (relative to Admin and ProductBag).
+-- P_Size and P_Detail are written by OperateProduct.AddNewProduct only.
 CREATE TABLE Product (
     P_ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     P_Type_ID varchar(20) NOT NULL,
@@ -124,7 +125,9 @@ CREATE TABLE Product (
     P_Quality nvarchar(200) NULL,
     P_HotFlag bit NOT NULL DEFAULT (0),
     P_Publisher nvarchar(50) NULL,
-    P_PublishTime datetime NOT NULL DEFAULT (getdate())
+    P_PublishTime datetime NOT NULL DEFAULT (getdate()),
+    P_Size nvarchar(200) NULL,
+    P_Detail nvarchar(4000) NULL
 );
 
 -- One feature row per product (the pages join it and parse PF_ID).

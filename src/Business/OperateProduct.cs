@@ -30,7 +30,7 @@ namespace  FenlaBex.Business
 		public bool AddNewProduct(string sPName, string sPType, string sPNumber, string sPSize, string sPQuality, string sPDetail, string sPImageSrc, int iHotFlag)
 		{
 			string  sSQLString = " insert into product"				
-				+ "(P_Name, P_Type_ID, P_Number, P_Size, P_Quality, P_Detail, P_Img, P_FlagHot)"
+				+ "(P_Name, P_Type_ID, P_Number, P_Size, P_Quality, P_Detail, P_Img, P_HotFlag)"
 				+ " values("
 				+ "'" + sPName.Replace("'", "''") + "', "
 				+ "'" + sPType.Replace("'", "''") + "', "
@@ -115,7 +115,8 @@ namespace  FenlaBex.Business
                 product.Quality = ds.Tables[0].Rows[0]["P_Quality"].ToString();
                 product.HotFlag =ds.Tables[0].Rows[0]["P_HotFlag"].ToString();
 
-                product.FeatureId = int.Parse(ds.Tables[0].Rows[0]["PF_ID"].ToString());
+                if (ds.Tables[0].Rows[0]["PF_ID"] != DBNull.Value)
+                    product.FeatureId = int.Parse(ds.Tables[0].Rows[0]["PF_ID"].ToString());
                 product.Description =ds.Tables[0].Rows[0]["PF_Description"].ToString();
                 product.Material = ds.Tables[0].Rows[0]["PF_Material"].ToString();
                 product.Description = ds.Tables[0].Rows[0]["PF_Description"].ToString();
@@ -154,8 +155,13 @@ namespace  FenlaBex.Business
                 + " PF_Details = '" + EscapeSql(product.Details) + "'  "
                 + " where P_ID = '" + EscapeSql(s_PID) + "' ";
 
+            // A product without a feature row gets an empty one first, so the feature update does not miss it.
+            string sSQLString_NewFeature = " insert into product_feature (P_ID) select P_ID from product "
+                + " where P_ID = '" + EscapeSql(s_PID) + "' and P_ID not in (select P_ID from product_feature) ";
+
             ArrayList list = new ArrayList();
             list.Add(sSQLString);
+            list.Add(sSQLString_NewFeature);
             list.Add(sSQLString_Detail);
 
             return execTransaction(list);                    
