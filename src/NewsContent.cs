@@ -157,12 +157,11 @@ namespace FenlaBex
 																// than as the default 0.
 																oCmd.Parameters.Add("@Catalogid",isCatalogidSet?Catalogid:Convert.DBNull);
 																oCmd.Parameters.Add("@Title",isTitleSet?Title:Convert.DBNull);
-																// Dep, Pressor and IsHot are sent as they are, with
-																// no flag check. An unassigned IsHot is stored as 0,
-																// and an unassigned string is passed as a null
-																// parameter value.
-																oCmd.Parameters.Add("@Dep",Dep);
-																oCmd.Parameters.Add("@Pressor",Pressor);
+																// IsHot is sent as it is, with no flag check, so an
+																// unassigned IsHot is stored as 0; an unassigned Dep,
+																// Pressor or Content is stored as NULL.
+																oCmd.Parameters.Add("@Dep",isDepSet?Dep:Convert.DBNull);
+																oCmd.Parameters.Add("@Pressor",isPressorSet?Pressor:Convert.DBNull);
 																oCmd.Parameters.Add("@IsHot",IsHot);
 																oCmd.Parameters.Add("@Source",isSourceSet?Source:Convert.DBNull);
 																// Content is given the Text type explicitly instead
@@ -171,7 +170,7 @@ namespace FenlaBex
 																SqlParameter parameterContent = new SqlParameter();
 																parameterContent.ParameterName = "@Content";
 																parameterContent.SqlDbType = System.Data.SqlDbType.Text;
-																parameterContent.Value = Content;
+																parameterContent.Value = isContentSet?Content:Convert.DBNull;
 																oCmd.Parameters.Add(parameterContent);
 																oCmd.Parameters.Add("@Time",isTimeSet?Time:Convert.DBNull);
 																oCmd.ExecuteNonQuery();
@@ -206,17 +205,17 @@ namespace FenlaBex
 																oCmd.CommandText=update;
 																oCmd.Connection=cn;
 																// The same fields as Insert except Catalogid; an
-																// unassigned Title, Source or Time overwrites the
-																// stored value with NULL.
+																// unassigned Title, Dep, Pressor, Source, Content or
+																// Time overwrites the stored value with NULL.
 																oCmd.Parameters.Add("@Title",isTitleSet?Title:Convert.DBNull);
-																oCmd.Parameters.Add("@Dep",Dep);
-																oCmd.Parameters.Add("@Pressor",Pressor);
+																oCmd.Parameters.Add("@Dep",isDepSet?Dep:Convert.DBNull);
+																oCmd.Parameters.Add("@Pressor",isPressorSet?Pressor:Convert.DBNull);
 																oCmd.Parameters.Add("@IsHot",IsHot);
 																oCmd.Parameters.Add("@Source",isSourceSet?Source:Convert.DBNull);
 																SqlParameter parameterContent = new SqlParameter();
 																parameterContent.ParameterName = "@Content";
 																parameterContent.SqlDbType = System.Data.SqlDbType.Text;
-																parameterContent.Value = Content;
+																parameterContent.Value = isContentSet?Content:Convert.DBNull;
 																oCmd.Parameters.Add(parameterContent);
 																oCmd.Parameters.Add("@Time",isTimeSet?Time:Convert.DBNull);
 																// ID must be assigned. If no row has that id,

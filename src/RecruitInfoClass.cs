@@ -32,8 +32,8 @@ namespace FenlaBex
 								/// </summary>
 								private int edition = 0;
 								/// <summary>
-								/// The flags only decide NULL versus value for Title, Source and
-								/// Time in Insert and Update.
+								/// The flags only decide NULL versus value for Title, Source,
+								/// Content and Time in Insert and Update.
 								/// </summary>
 								private bool isIDSet = false;
 								private bool isTitleSet = false;
@@ -144,9 +144,8 @@ namespace FenlaBex
 																SqlParameter parameterContent = new SqlParameter();
 																parameterContent.ParameterName = "@Content";
 																parameterContent.SqlDbType = System.Data.SqlDbType.Text;
-																// Content has no flag check and is typed as Text
-																// explicitly.
-																parameterContent.Value = Content;
+																// Content is typed as Text explicitly.
+																parameterContent.Value = (isContentSet?Content:Convert.DBNull);
 																oCmd.Parameters.Add(parameterContent);
 																oCmd.Parameters.Add("@Time",(isTimeSet?Time:Convert.DBNull));
 																oCmd.ExecuteNonQuery();
@@ -181,7 +180,7 @@ namespace FenlaBex
 																SqlParameter parameterContent = new SqlParameter();
 																parameterContent.ParameterName = "@Content";
 																parameterContent.SqlDbType = System.Data.SqlDbType.Text;
-																parameterContent.Value = Content;
+																parameterContent.Value = (isContentSet?Content:Convert.DBNull);
 																oCmd.Parameters.Add(parameterContent);
 																oCmd.Parameters.Add("@Time",(isTimeSet?Time:Convert.DBNull));
 																oCmd.Parameters.Add("@id",ID);

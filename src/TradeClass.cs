@@ -115,15 +115,15 @@ namespace FenlaBex
 												try{
 																oCmd.CommandText=insert;
 																oCmd.Connection=cn;
-																// An unassigned Type, Title, Source or Time is
-																// stored as NULL; Content is always sent as given.
+																// An unassigned Type, Title, Source, Content or Time
+																// is stored as NULL.
 																oCmd.Parameters.Add("@Type",isTypeSet?Type:Convert.DBNull);
 																oCmd.Parameters.Add("@Title",isTitleSet?Title:Convert.DBNull);
 																oCmd.Parameters.Add("@Source",isSourceSet?Source:Convert.DBNull);
 																SqlParameter parameterContent = new SqlParameter();
 																parameterContent.ParameterName = "@Content";
 																parameterContent.SqlDbType = System.Data.SqlDbType.Text;
-																parameterContent.Value = Content;
+																parameterContent.Value = isContentSet?Content:Convert.DBNull;
 																oCmd.Parameters.Add(parameterContent);
 																oCmd.Parameters.Add("@Time",isTimeSet?Time:Convert.DBNull);
 																oCmd.ExecuteNonQuery();
@@ -152,7 +152,7 @@ namespace FenlaBex
 																SqlParameter parameterContent = new SqlParameter();
 																parameterContent.ParameterName = "@Content";
 																parameterContent.SqlDbType = System.Data.SqlDbType.Text;
-																parameterContent.Value = Content;
+																parameterContent.Value = isContentSet?Content:Convert.DBNull;
 																oCmd.Parameters.Add(parameterContent);
 																oCmd.Parameters.Add("@Time",isTimeSet?Time:Convert.DBNull);
 																oCmd.Parameters.Add("@id",ID);
