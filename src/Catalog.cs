@@ -123,7 +123,7 @@ namespace FenlaBex
             }
             finally
             {
-                sqlReader.Close();
+                if(sqlReader!=null) sqlReader.Close();
                 conn.Close();
             }
 
@@ -198,7 +198,7 @@ namespace FenlaBex
                 command.ExecuteNonQuery();
 
 				//得到新插入的operateid
-                command.CommandText = "select max(Oper_Id) from Oper";
+                command.CommandText = "select @@IDENTITY";
                   
                 int newid=Convert.ToInt32(command.ExecuteScalar().ToString());
                 command.ExecuteNonQuery();
@@ -390,7 +390,7 @@ namespace FenlaBex
 			}
 			finally
 			{
-	            myDataReader.Close();
+	            if(myDataReader!=null) myDataReader.Close();
 				myConnection.Close();
 			}
 			
@@ -432,7 +432,7 @@ namespace FenlaBex
 			}
 			finally
 			{
-	            myDataReader.Close();
+	            if(myDataReader!=null) myDataReader.Close();
 				myConnection.Close();
 			}
 			
@@ -476,7 +476,7 @@ namespace FenlaBex
             }
             finally
             {
-                myDataReader.Close();
+                if(myDataReader!=null) myDataReader.Close();
                 myConnection.Close();
             }
 			
@@ -515,7 +515,7 @@ namespace FenlaBex
 			}
 			finally
 			{
-				myDataReader.Close();
+				if(myDataReader!=null) myDataReader.Close();
 	            myConnection.Close();
 			}
 			

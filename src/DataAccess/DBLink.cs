@@ -387,10 +387,11 @@ namespace FenlaBex.DataAccess
 				myTrans.Commit();
 			}
 		
-			catch
+			catch(Exception ex)
 			{
 				myTrans.Rollback();
 				result=false;
+				strError=ex.Message;
 			}
 			finally
 			{

@@ -131,7 +131,7 @@ namespace FenlaBex.Business.LV.Entity
 				sqlConnection.Open();
 				SqlCommand sqlComm= new SqlCommand();
 				sqlComm.Connection=sqlConnection;
-				sqlComm.CommandText = "insert into AllPictrue (P_Title,P_Url) values (@P_Title,@P_Url)";
+				sqlComm.CommandText = "insert into AllPicture (P_Title,P_Url) values (@P_Title,@P_Url)";
 				sqlComm.Parameters.Add("@P_Title",(ispTitleSet)?PTitle:Convert.DBNull); 
 				sqlComm.Parameters.Add("@P_Url",(ispUrlSet)?PUrl:Convert.DBNull);
 				sqlComm.ExecuteNonQuery() ;
