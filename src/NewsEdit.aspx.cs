@@ -63,7 +63,7 @@ namespace FenlaBex
 					catalog.Id=Convert.ToInt32(CatIp);
 					string CatName=catalog.GetCatalogName();				
 					lblInfo.Text=CatName+" >> 内容编辑:";
-					TxtEnterTime.Text =System.DateTime.Now.Year+"-"+Format(System.DateTime.Now.Month.ToString())+"-"+Format(System.DateTime.Now.Day.ToString());
+					TxtEnterTime.Text =Convert.ToDateTime(TxtEnterTime.Text).ToString("yyyy-MM-dd");
 					TxtEnterTime.Attributes.Add("onfocus","javascript:calendar();");            
 					cmdBack.Attributes.Add("onclick","history.go(-2);");
 				}           

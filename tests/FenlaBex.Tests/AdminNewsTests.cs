@@ -183,9 +183,11 @@ public class AdminNewsTests(SiteFixture site)
         var list = AddArticle(b, operId, title, "<p>旧正文</p>", date: "2020-01-02");
         var edit = b.Post(list, eventTarget: RowLink(list, title, "编辑"));
         Assert.Equal("/Admin/NewsEdit.aspx", edit.Url.AbsolutePath);
+        Assert.Equal("2020-01-02", edit.Fields["TxtEnterTime"]);
         var newTitle = title.Replace("原标题", "新标题");
         var saved = b.Post(edit, new Dictionary<string, string> { ["txtTitle"] = newTitle, ["EditorContent"] = "<p>新正文</p>" }, button: "cmdSave");
         Assert.Contains(newTitle, saved.Html);
+        Assert.Contains("2020-01-02", Row(saved, newTitle)); // the date stays
         var cid = CatalogId(b.Get("/new/newList.aspx"), name);
         var id = Regex.Match(b.Get("/new/newList.aspx?type=" + cid).Html, "id=(\\d+)[^>]*>" + Regex.Escape(newTitle)).Groups[1].Value;
         var article = b.Get("/new/newContent.aspx?type=" + cid + "&id=" + id);
