@@ -138,7 +138,7 @@ namespace FenlaBex
 					newscontent.Insert();					
 					Response.Redirect("TypicCataManage.aspx?OperId="+lblOperid.Text);
 				}
-				Response.Write("<script>history.go(-1);<script>");			
+				Response.Write("<script>history.go(-1);</script>");			
 			}
 		}			
 	}

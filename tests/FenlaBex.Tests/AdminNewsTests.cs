@@ -152,7 +152,9 @@ public class AdminNewsTests(SiteFixture site)
         AddCatalog(b, name);
         var operId = MenuNode(b, name).OperId;
         var title = Unique("无内容");
-        Assert.Contains("alert('请输入内容')", AddArticle(b, operId, title, "").Html);
+        var empty = AddArticle(b, operId, title, "");
+        Assert.Contains("alert('请输入内容')", empty.Html);
+        Assert.Equal(Regex.Matches(empty.Html, "<script").Count, Regex.Matches(empty.Html, "</script>").Count);
         Assert.Contains("请输入标题", AddArticle(b, operId, "", "<p>正文</p>").Html);
         Assert.DoesNotContain(title, b.Get("/Admin/TypicCataManage.aspx?OperId=" + operId).Html);
     }

@@ -139,6 +139,10 @@ public class AdminTradeHrTests(SiteFixture site)
         Assert.Contains("alert('请输入内容')", notice.Html);
         Assert.DoesNotContain(title, b.Get("/Admin/Trade/TradeManage.aspx?type=0").Html);
 
+        var empty = AddOpening(b, Unique("无内容职位"), "");
+        Assert.Contains("alert('请输入内容')", empty.Html);
+        Assert.Equal(Regex.Matches(empty.Html, "<script").Count, Regex.Matches(empty.Html, "</script>").Count);
+
         var opening = b.Get("/Admin/HR/RecruitInfoEdit.aspx?id=1");
         Assert.Contains("alert('请输入内容')",
             b.Post(opening, new Dictionary<string, string> { ["EditorContent"] = "" }, button: "cmdSave").Html);

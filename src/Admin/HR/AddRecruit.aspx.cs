@@ -105,7 +105,7 @@ namespace FenlaBex.Admin.HR
 		
 		
 
-			Response.Write("<script>history.go(-1);<script>");
+			Response.Write("<script>history.go(-1);</script>");
 
 		}
 		
