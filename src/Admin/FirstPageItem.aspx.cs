@@ -53,7 +53,7 @@ namespace FenlaBex.Admin
 
 		private void BindToDdlStyleItems()
 		{
-            if (Session["edition_value"].ToString() != null)
+            if (Session["edition_value"] != null)
             {
                 int value = Convert.ToInt32(Session["edition_value"].ToString());
                 if (value == 0)
@@ -148,9 +148,9 @@ namespace FenlaBex.Admin
 			string DataKey=this.dgItems.DataKeys[e.Item.ItemIndex].ToString();
 
 			this.lblId.Text=DataKey;
-			this.Image1.ImageUrl = "PhotoView.aspx?id=" + DataKey + "&edition=" +Session["edition_value"].ToString();
+			this.Image1.ImageUrl = "PhotoView.aspx?id=" + DataKey + "&edition=" +Session["edition_value"];
 			FirstPageItemManage manage = new FirstPageItemManage();
-            if (Session["edition_value"].ToString() != null)
+            if (Session["edition_value"] != null)
                 manage.Edition = Convert.ToInt32(Session["edition_value"].ToString());
             else Response.Redirect("LV/login.aspx");
 			manage.ItemId=Convert.ToInt32(DataKey);
@@ -181,12 +181,12 @@ namespace FenlaBex.Admin
                   if (value == 0)
                   {
                       DDlNewCata.Items.Insert(0,new ListItem("热点新闻","0"));
-                      DDlNewCata.Items.FindByValue(catalogid).Selected=true;
+                      DDlNewCata.SelectedIndex=DDlNewCata.Items.IndexOf(DDlNewCata.Items.FindByValue(catalogid));
                   }
                   else
                   {
                       DDlNewCata.Items.Insert(0,new ListItem("Hot News","0")); 
-                      DDlNewCata.Items.FindByValue(catalogid).Selected=true;
+                      DDlNewCata.SelectedIndex=DDlNewCata.Items.IndexOf(DDlNewCata.Items.FindByValue(catalogid));
                   }
               }
               else Response.Redirect("LV/login.aspx");
@@ -208,6 +208,7 @@ namespace FenlaBex.Admin
 			string NewCatalogId=this.DDlNewCata.SelectedValue;
 			HttpPostedFile imgFile=this.UploadImage.PostedFile;
 			int ImgLength=imgFile.ContentLength;
+			SqlConnection conn=null;
 			try
 			{
                 string ConnectionString = "";
@@ -219,7 +220,7 @@ namespace FenlaBex.Admin
                         else ConnectionString = ConfigurationSettings.AppSettings["EnglishConnectionSqlServer"];
                 }
                 else Response.Redirect("LV/login.aspx");
-				SqlConnection conn=new SqlConnection(ConnectionString);
+				conn=new SqlConnection(ConnectionString);
 				if(ImgLength>0)
 					//---------------------上传文件是否符合要求，否则不处理---开始-------------------------//
 				{
@@ -284,6 +285,11 @@ namespace FenlaBex.Admin
 			catch(Exception ex)
 			{
 				Response.Write("<script>alert('"+HttpUtility.JavaScriptStringEncode(ex.Message)+"')</script>");
+			}
+			finally
+			{
+				if(conn!=null)
+					conn.Close();
 			}
 		}
 

@@ -205,6 +205,16 @@ public class AdminNewsTests(SiteFixture site)
     }
 
     [Fact]
+    public void BlockPagePostedBackAfterTheSessionEndsGoesToLogin()
+    {
+        var page = Admin().Get("/Admin/FirstPageItem.aspx");
+        var anon = new Browser(site);
+        var styled = anon.Post(page, new Dictionary<string, string> { ["DdlStyleItems"] = "1" }, eventTarget: "DdlStyleItems");
+        Assert.EndsWith("/Admin/LV/login.aspx", styled.Url.AbsolutePath);
+        Assert.EndsWith("/Admin/LV/login.aspx", anon.Post(page, eventTarget: RowLink(page, "<td>1</td>", "修改")).Url.AbsolutePath);
+    }
+
+    [Fact]
     public void BlockSetToACatalogShowsItsArticleOnTheHomePage()
     {
         var b = Admin();
