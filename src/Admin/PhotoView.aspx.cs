@@ -37,10 +37,16 @@ namespace FenlaBex.Admin
 			myCommand.Parameters["@ItemId"].Value=iItemId;
 			myConnection.Open();
 			SqlDataReader myReader=myCommand.ExecuteReader();
-			if(myReader.Read())
+			try
 			{
-				Response.BinaryWrite((byte[])myReader["photo"]);
-				Response.End();
+				if(myReader.Read())
+				{
+					Response.BinaryWrite((byte[])myReader["photo"]);
+					Response.End();
+				}
+			}
+			finally
+			{
 				myReader.Close();
 				myConnection.Close();
 			}
