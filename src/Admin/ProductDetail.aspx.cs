@@ -114,7 +114,7 @@ namespace FenlaBex.Admin
 			
 			// 判断该实体类是否为空
 
-			if (objProduct != null || objProduct.Name != "")
+			if (objProduct != null && objProduct.Name != "")
 			{
 				string sCatalog = objProduct.TypeID;
 				// 得到父表

@@ -130,7 +130,7 @@ namespace FenlaBex.Admin
 			else 
 			{
 				if (!this.type.Visible)
-					getProductInfoByType(this.catalog.SelectedValue.ToString(),this.type.SelectedValue.ToString());
+					getProductInfoByType(this.catalog.SelectedValue.ToString(),this.catalog.SelectedValue.ToString());
 				else
 					getProductInfoByType(this.catalog.SelectedValue.ToString(),this.type.SelectedValue.ToString());
 			}
@@ -159,7 +159,7 @@ namespace FenlaBex.Admin
 			else 
 			{
 				if (!this.type.Visible)
-					getProductInfoByType(this.catalog.SelectedValue.ToString(),this.type.SelectedValue.ToString());
+					getProductInfoByType(this.catalog.SelectedValue.ToString(),this.catalog.SelectedValue.ToString());
 				else
 					getProductInfoByType(this.catalog.SelectedValue.ToString(),this.type.SelectedValue.ToString());
 			}
@@ -314,7 +314,7 @@ namespace FenlaBex.Admin
 			
 			ViewState["PageIndex"]= CurrentPage ;
 
-			getProductInfoByType(this.catalog.SelectedValue.ToString(),this.type.SelectedValue.ToString());
+			getProductInfoByType(this.catalog.SelectedValue.ToString(),this.type.Visible ? this.type.SelectedValue.ToString() : this.catalog.SelectedValue.ToString());
 		}
 
 		/// <summary>
@@ -328,10 +328,11 @@ namespace FenlaBex.Admin
 			
 			this.type.Items.Clear();
 			DataSet dsType = ServiceCommonType.getCatalogDS(this.catalog.SelectedValue.ToString(),true);
-			if (dsType.Tables[0].Rows.Count == 0)
+			// Besides the "全部" row the catalog has no subcategories: list the products filed under it.
+			if (dsType.Tables[0].Rows.Count == 1)
 			{
 				this.type.Visible=false;
-				getProductInfoByType(this.catalog.SelectedValue.ToString(),this.type.SelectedValue.ToString());
+				getProductInfoByType(this.catalog.SelectedValue.ToString(),this.catalog.SelectedValue.ToString());
 			}
 			else
 			{

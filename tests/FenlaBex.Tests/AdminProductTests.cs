@@ -239,6 +239,26 @@ public class AdminProductTests(SiteFixture site)
     }
 
     [Fact]
+    public void ProductsFiledStraightUnderACatalogAreListedAndDeleted()
+    {
+        var b = Admin();
+        var top = Unique("大类");
+        AddCategory(b, "10", top);
+        var catalog = CategoryId(b, top);
+        string kept = Unique("产品"), gone = Unique("产品");
+        AddProduct(b, catalog, null, kept);
+        AddProduct(b, catalog, null, gone);
+        var list = ProductList(b, catalog);
+        Assert.Equal("2", Span(list, "lblRecordCount"));
+        var id = ProductId(list, gone);
+
+        list = b.Post(list, eventTarget: Target(list.Html, "Reapter1$"));
+        Assert.Equal("1", Span(list, "lblRecordCount"));
+        ProductId(list, kept);
+        Assert.Equal(HttpStatusCode.OK, b.Get("/Admin/ProductDetail.aspx?P_ID=" + id).Status); // a stale edit link
+    }
+
+    [Fact]
     public void ProductNameIsRequired()
     {
         var page = AddProduct(Admin(), "1001", "100101", "");
