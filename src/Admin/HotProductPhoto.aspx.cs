@@ -102,8 +102,8 @@ namespace FenlaBex.Admin
 			}
 			else
 			{
-				string strExtion=sClientPath.Substring(sClientPath.LastIndexOf("."));
-				if(!strExtion.ToLower().Trim().Equals(".jpg") && !strExtion.Trim().Equals(".gif") && !strExtion.Trim().Equals(".bmp"))
+				string strExtion=Path.GetExtension(sClientPath);
+				if(!strExtion.ToLower().Trim().Equals(".jpg") && !strExtion.ToLower().Trim().Equals(".gif") && !strExtion.ToLower().Trim().Equals(".bmp"))
 				{
 					this.Label2.Text="上传图片格式不对!";
 					return false;

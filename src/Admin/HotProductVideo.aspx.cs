@@ -117,7 +117,7 @@ namespace FenlaBex.Admin
 			}
 			else
 			{
-				string strExtion=TempVedio.Substring(TempVedio.LastIndexOf("."));
+				string strExtion=Path.GetExtension(TempVedio);
 				if(!(strExtion.Trim()==".swf" || strExtion.Trim()==".wmv" ||strExtion.Trim()==".rmvb"))
 				{
 					Response.Write("<script>alert('视频文件格式不对!');</script>");

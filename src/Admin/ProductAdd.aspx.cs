@@ -90,7 +90,7 @@ namespace FenlaBex.Admin
 			}
 
 			string sExt;
-			sExt=sClientPath.Substring(sClientPath.LastIndexOf("."));
+			sExt=System.IO.Path.GetExtension(sClientPath);
 			if(!sExt.ToLower().Trim().Equals(".jpg") && !sExt.ToLower().Trim().Equals(".gif") && !sExt.ToLower().Trim().Equals(".bmp"))
 			{
 				this.Label2.Text="上传图片格式不对!";

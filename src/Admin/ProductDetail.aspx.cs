@@ -215,11 +215,10 @@ namespace FenlaBex.Admin
 			bool result = true;
 			
 			// 图片格式名称
-			string sPicExt = sClientPath.Substring( sClientPath.LastIndexOf("."));
+			string sPicExt = System.IO.Path.GetExtension( sClientPath);
 
-			// Only ".jpg" is lower-cased before the comparison, so ".gif" and ".bmp" must match
-			// exactly. An upload ending in ".GIF" is rejected.
-			if (!sPicExt.ToLower().Trim().Equals(".jpg") && !sPicExt.Trim().Equals(".gif") && !sPicExt.Trim().Equals(".bmp") )
+			// The extension is lower-cased before the comparison, so ".GIF" is taken as ".gif".
+			if (!sPicExt.ToLower().Trim().Equals(".jpg") && !sPicExt.ToLower().Trim().Equals(".gif") && !sPicExt.ToLower().Trim().Equals(".bmp") )
 			{
 				this.Label2.Text = "上传图片格式不对!";
 				return false;

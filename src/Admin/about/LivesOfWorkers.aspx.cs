@@ -72,7 +72,7 @@ namespace FenlaBex.Admin.about
 				return true;
 			}
 			
-			string sExtName=sClientPath.Substring(sClientPath.LastIndexOf("."));
+			string sExtName=System.IO.Path.GetExtension(sClientPath);
 			if (!sExtName.Trim().Equals(".jpg") && !sExtName.Trim().Equals(".gif") && !sExtName.Trim().Equals(".bmp"))
 			{
 				Label2.Text="上传图片1格式不对!";
@@ -113,7 +113,7 @@ namespace FenlaBex.Admin.about
 				return true;
 			}
 			
-			string sExtName=sClientPath.Substring(sClientPath.LastIndexOf("."));
+			string sExtName=System.IO.Path.GetExtension(sClientPath);
 			if (!sExtName.Trim().Equals(".jpg") && !sExtName.Trim().Equals(".gif") && !sExtName.Trim().Equals(".bmp"))
 			{
 				Label2.Text="上传图片2格式不对!";
@@ -154,7 +154,7 @@ namespace FenlaBex.Admin.about
 				return true;
 			}
 			
-			string sExtName=sClientPath.Substring(sClientPath.LastIndexOf("."));
+			string sExtName=System.IO.Path.GetExtension(sClientPath);
 			if (!sExtName.Trim().Equals(".jpg") && !sExtName.Trim().Equals(".gif") && !sExtName.Trim().Equals(".bmp"))
 			{
 				Label2.Text="上传图片3格式不对!";
@@ -196,7 +196,7 @@ namespace FenlaBex.Admin.about
 				this.ViewState.Add("Video",""); //视频文件路径  
 				return true;
 			}
-			string sExtName=sClientPath.Substring(sClientPath.LastIndexOf("."));
+			string sExtName=System.IO.Path.GetExtension(sClientPath);
 			if (sExtName.Trim()!=".swf" && sExtName.Trim()!=".wmv" && sExtName.Trim()!=".rmvb")
 			{
 				Response.Write("<script>alert('视频文件格式不对!');</script>");
