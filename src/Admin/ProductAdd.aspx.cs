@@ -213,6 +213,7 @@ namespace FenlaBex.Admin
 			type.DataTextField="CT_Name";
 			type.DataValueField="CT_ID";
 			type.DataBind();
+			type.Visible=type.Items.Count>0;
 		}
 
 		private void catalog_SelectedIndexChanged(object sender, System.EventArgs e)
