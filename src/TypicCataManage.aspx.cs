@@ -147,7 +147,7 @@ namespace FenlaBex
 			{
 				if(dgGrid.Items.Count==1)
 				{
-					if(dgGrid.CurrentPageIndex-1>1)
+					if(dgGrid.CurrentPageIndex-1>0)
 					{
 						dgGrid.CurrentPageIndex=dgGrid.CurrentPageIndex-1;
 					}

@@ -187,7 +187,7 @@ namespace FenlaBex
 			{
 				
 				if(DgCompany.CurrentPageIndex == DgCompany.PageCount - 1 && DgCompany.Items.Count == 1)
-					if(DgCompany.CurrentPageIndex - 1 > 1)
+					if(DgCompany.CurrentPageIndex - 1 > 0)
 						DgCompany.CurrentPageIndex = DgCompany.CurrentPageIndex - 1;
 					else 
 						DgCompany.CurrentPageIndex = 0;

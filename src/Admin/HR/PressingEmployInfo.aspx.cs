@@ -104,7 +104,7 @@ namespace FenlaBex.Admin.HR
 			{
 				if (dgGrid.CurrentPageIndex==dgGrid.PageCount-1)
 					if (dgGrid.Items.Count==1)
-						if(dgGrid.CurrentPageIndex-1>1) 
+						if(dgGrid.CurrentPageIndex-1>0) 
 						dgGrid.CurrentPageIndex=dgGrid.CurrentPageIndex-1;
 					else 
 						dgGrid.CurrentPageIndex=0;
