@@ -152,7 +152,9 @@ public class AdminNewsTests(SiteFixture site)
         AddCatalog(b, name);
         var operId = MenuNode(b, name).OperId;
         var title = Unique("无内容");
-        Assert.Contains("alert('请输入内容')", AddArticle(b, operId, title, "").Html);
+        var empty = AddArticle(b, operId, title, "");
+        Assert.Contains("alert('请输入内容')", empty.Html);
+        Assert.Equal(Regex.Matches(empty.Html, "<script").Count, Regex.Matches(empty.Html, "</script>").Count);
         Assert.Contains("请输入标题", AddArticle(b, operId, "", "<p>正文</p>").Html);
         Assert.DoesNotContain(title, b.Get("/Admin/TypicCataManage.aspx?OperId=" + operId).Html);
     }
@@ -183,9 +185,11 @@ public class AdminNewsTests(SiteFixture site)
         var list = AddArticle(b, operId, title, "<p>旧正文</p>", date: "2020-01-02");
         var edit = b.Post(list, eventTarget: RowLink(list, title, "编辑"));
         Assert.Equal("/Admin/NewsEdit.aspx", edit.Url.AbsolutePath);
+        Assert.Equal("2020-01-02", edit.Fields["TxtEnterTime"]);
         var newTitle = title.Replace("原标题", "新标题");
         var saved = b.Post(edit, new Dictionary<string, string> { ["txtTitle"] = newTitle, ["EditorContent"] = "<p>新正文</p>" }, button: "cmdSave");
         Assert.Contains(newTitle, saved.Html);
+        Assert.Contains("2020-01-02", Row(saved, newTitle)); // the date stays
         var cid = CatalogId(b.Get("/new/newList.aspx"), name);
         var id = Regex.Match(b.Get("/new/newList.aspx?type=" + cid).Html, "id=(\\d+)[^>]*>" + Regex.Escape(newTitle)).Groups[1].Value;
         var article = b.Get("/new/newContent.aspx?type=" + cid + "&id=" + id);
@@ -198,6 +202,16 @@ public class AdminNewsTests(SiteFixture site)
     {
         var page = b.Get("/Admin/FirstPageItem.aspx");
         return b.Post(page, eventTarget: RowLink(page, "<td>" + itemId + "</td>", "修改"));
+    }
+
+    [Fact]
+    public void BlockPagePostedBackAfterTheSessionEndsGoesToLogin()
+    {
+        var page = Admin().Get("/Admin/FirstPageItem.aspx");
+        var anon = new Browser(site);
+        var styled = anon.Post(page, new Dictionary<string, string> { ["DdlStyleItems"] = "1" }, eventTarget: "DdlStyleItems");
+        Assert.EndsWith("/Admin/LV/login.aspx", styled.Url.AbsolutePath);
+        Assert.EndsWith("/Admin/LV/login.aspx", anon.Post(page, eventTarget: RowLink(page, "<td>1</td>", "修改")).Url.AbsolutePath);
     }
 
     [Fact]
