@@ -55,7 +55,7 @@ namespace FenlaBex.ProductBag
                     this.LoadPictures(Request["ProductID"]);
                     this.LoadVideo(Request["ProductID"]);
                 }
-                else
+                else if (ds.Tables[0].Rows.Count > 0)
                 {
                     this.LoadPictures(ds.Tables[0].Rows[0][0].ToString());
                     this.LoadVideo(ds.Tables[0].Rows[0][0].ToString());

@@ -118,4 +118,23 @@ public class FrontProductTests(SiteFixture site)
         var chosen = browser.Get("/ProductBag/HotProShow" + e + ".aspx?ProductID=" + hot.Groups[1].Value);
         Assert.Equal(ImgSrc(page, "Image1"), ImgSrc(chosen, "Image1"));
     }
+
+    [Fact]
+    public void HotPageOpensWhileNoProductIsHot()
+    {
+        var admin = new Browser(site);
+        admin.LoginAdmin("0");
+        var hot = Regex.Matches(admin.Get("/ProductBag/HotProShow.aspx").Html, "HotProShow\\.aspx\\?ProductID=(\\d+)'")
+            .Select(m => m.Groups[1].Value).Distinct().ToList();
+        void SetHot(string id, string on) => Assert.Contains("已成功修改产品信息", admin.Post(admin.Get("/Admin/ProductDetail.aspx?P_ID=" + id),
+            new Dictionary<string, string> { ["chkHotFlag"] = on }, button: "btnAdd").Html);
+        try
+        {
+            hot.ForEach(id => SetHot(id, null));
+            var page = admin.Get("/ProductBag/HotProShow.aspx");
+            Assert.Equal(HttpStatusCode.OK, page.Status);
+            Assert.DoesNotContain("ProductID=", page.Html);
+        }
+        finally { hot.ForEach(id => SetHot(id, "on")); }
+    }
 }
