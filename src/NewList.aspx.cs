@@ -137,6 +137,7 @@ namespace FenlaBex
 			else 
 				CurPage=1;
 			 
+			CurPage=Math.Max(1,Math.Min(CurPage,objPds.PageCount));
 			objPds.CurrentPageIndex  = CurPage-1;
 			if(!objPds.IsFirstPage)    //如果当前页不是首页
 			{
@@ -195,6 +196,7 @@ namespace FenlaBex
 
 			int CurPage=Convert.ToInt32(DdlPage.SelectedValue);
 			
+			CurPage=Math.Max(1,Math.Min(CurPage,objPds.PageCount));
 			objPds.CurrentPageIndex  = CurPage-1;
 			if(!objPds.IsFirstPage)    //如果当前页不是首页
 			{

@@ -108,6 +108,7 @@ namespace FenlaBex
                 pagenumber = 1;
             }
 
+            pagenumber = Math.Max(1, Math.Min(pagenumber, pagedData.PageCount));
             pagedData.CurrentPageIndex = pagenumber - 1;
 
             string typeParam = "&type=" + HttpUtility.UrlEncode(type);
@@ -188,6 +189,7 @@ namespace FenlaBex
 
             int pagenumber=Convert.ToInt32(DdlPage.SelectedValue);             
 
+            pagenumber = Math.Max(1, Math.Min(pagenumber, pagedData.PageCount));
             pagedData.CurrentPageIndex = pagenumber - 1;
 
             string typeParam = "&type=" + HttpUtility.UrlEncode(Server.HtmlDecode(lblType.Text));

@@ -134,6 +134,7 @@ namespace FenlaBex
 
 			// Page in the URL is 1-based while CurrentPageIndex is 0-based, so Page=3 gives index
 			// 2.
+			curpage = Math.Max(1,Math.Min(curpage,pds.PageCount));
 			pds.CurrentPageIndex = curpage-1;
 
 			// Added to every paging link so that moving between pages keeps the same trade type.
@@ -224,6 +225,7 @@ namespace FenlaBex
 
 			int curpage = Convert.ToInt32(DdlPage.SelectedValue);
 			
+			curpage = Math.Max(1,Math.Min(curpage,pds.PageCount));
 			pds.CurrentPageIndex = curpage-1;
 
 			string typeParam = "&type=" + HttpUtility.UrlEncode(type);

@@ -60,6 +60,7 @@ namespace FenlaBex.HR
 
 			// Page in the URL is 1-based while CurrentPageIndex is 0-based, so Page=3 gives index
 			// 2.
+			curpage = Math.Max(1,Math.Min(curpage,pds.PageCount));
 			pds.CurrentPageIndex = curpage-1;
 
 			// First and previous get a URL only when off the first page; next and last only when
@@ -148,6 +149,7 @@ namespace FenlaBex.HR
 
 			int curpage = Convert.ToInt32(DdlPage.SelectedValue);
 			
+			curpage = Math.Max(1,Math.Min(curpage,pds.PageCount));
 			pds.CurrentPageIndex = curpage-1;
 
 			if(!pds.IsFirstPage) 

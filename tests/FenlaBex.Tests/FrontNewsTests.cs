@@ -117,6 +117,25 @@ public class FrontNewsTests(SiteFixture site)
         Assert.Contains("<span id=\"lblPageCount\">2/", chosen.Html);
         Assert.Contains(prefix + "-0<", chosen.Html);
         Assert.Contains("<option selected=\"selected\" value=\"2\">第2页</option>", chosen.Html);
+
+        // three deleted leave one page: page 2, picked on the stale first page, shows page 1
+        var list = admin.Get("/Admin/TypicCataManage.aspx?OperId=28");
+        var ids = Regex.Matches(list.Html, "name=\"chkSel\" value=['\"](\\d+)['\"]>\\s*</td><td>" + prefix)
+            .Select(m => m.Groups[1].Value).Take(3).ToList();
+        Assert.Equal(3, ids.Count);
+        admin.Post(list, new Dictionary<string, string> { ["chkSel"] = string.Join(",", ids) }, eventTarget: "LinkDelete");
+        var stale = b.Post(first, new Dictionary<string, string> { ["DdlPage"] = "2" }, eventTarget: "DdlPage");
+        Assert.Contains("<span id=\"lblPageCount\">1/1</span>", stale.Html);
+    }
+
+    [Theory]
+    [InlineData("/new/newList.aspx?type=1&Page=")]
+    [InlineData("/new/newList_e.aspx?type=1&Page=")]
+    public void StalePageNumberShowsTheNearestPage(string list)
+    {
+        var b = new Browser(site);
+        Assert.Matches("<span id=\"lblPageCount\">(\\d+)/\\1</span>", b.Get(list + "99").Html);
+        Assert.Contains("<span id=\"lblPageCount\">1/", b.Get(list + "0").Html);
     }
 
     [Fact]

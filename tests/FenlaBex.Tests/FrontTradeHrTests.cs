@@ -49,6 +49,18 @@ public class FrontTradeHrTests(SiteFixture site)
         Assert.Matches("id=\"lnkFirst\" href=\"[^\"]*Page=1&amp;type=0\"", second.Html);
     }
 
+    [Theory]
+    [InlineData("/commercelist.aspx?type=0&Page=")]
+    [InlineData("/commercelist_e.aspx?type=1&Page=")]
+    [InlineData("/HR/RecruitInfo.aspx?Page=")]
+    [InlineData("/HR/RecruitInfo_e.aspx?Page=")]
+    public void StalePageNumberShowsTheNearestPage(string list)
+    {
+        var b = new Browser(site);
+        Assert.Matches("<span id=\"lblPageCount\">(\\d+)/\\1</span>", b.Get(list + "99").Html);
+        Assert.Contains("<span id=\"lblPageCount\">1/", b.Get(list + "0").Html);
+    }
+
     [Fact]
     public void TradeNoticeShowsTitleAndBody()
     {
