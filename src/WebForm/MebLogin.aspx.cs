@@ -90,7 +90,7 @@ namespace FenlaBex.WebForm
 				Session["MebName"] = mebName;
 
 				Session.Timeout =60;
-				Response.Redirect("regOK.aspx?mebName='" + mebName + "'");	 
+				Response.Redirect("regOK.aspx?mebName='" + Server.UrlEncode(mebName) + "'");	 
 			}
 		}
 

@@ -88,7 +88,7 @@ namespace FenlaBex.WebForm
 				Session["MebName"] = mebName;
 
 				Session.Timeout =60;
-				Response.Redirect("regOK_e.aspx?mebName='" + mebName + "'");	 
+				Response.Redirect("regOK_e.aspx?mebName='" + Server.UrlEncode(mebName) + "'");	 
 			}
 		}
 
