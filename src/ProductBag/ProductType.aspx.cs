@@ -162,7 +162,7 @@ namespace FenlaBex.ProductBag
 					CurrentPage 	= 0;
 					break;
 				case "last":
-					CurrentPage		= PageCount - 1;
+					CurrentPage		= Math.Max(PageCount - 1, 0);
 					break;
 				case "next":
 					if(CurrentPage < PageCount - 1)
