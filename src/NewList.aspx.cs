@@ -93,7 +93,7 @@ namespace FenlaBex
 						if(catalogid.Equals("0"))
 							lblNavigator.Text+="<tr><td height='22' align='center' bgcolor='#EFEEEE' class='g12'>";
 						else
-							lblNavigator.Text+="<td height='22' align='center' bgcolor='#FFFFFF' class='g12'>";
+							lblNavigator.Text+="<tr><td height='22' align='center' bgcolor='#FFFFFF' class='g12'>";
 						lblNavigator.Text+="<a href='newList.aspx?type=0'>"+"热点新闻"+"</a></td>";
 						lblNavigator.Text+="</tr></table></td></tr>";
 					}
@@ -104,7 +104,7 @@ namespace FenlaBex
 						if(drcollect[i]["Id"].ToString().Equals(catalogid))
 							lblNavigator.Text+="<tr><td height='22' align='center' bgcolor='#EFEEEE' class='g12'>";
 						else
-							lblNavigator.Text+="<td height='22' align='center' bgcolor='#FFFFFF' class='g12'>";
+							lblNavigator.Text+="<tr><td height='22' align='center' bgcolor='#FFFFFF' class='g12'>";
 						lblNavigator.Text+="<a href='newList.aspx?type="+drcollect[i]["Id"]+"'>"+drcollect[i]["Name"].ToString()+"</a></td>";
 						lblNavigator.Text+="</tr></table></td></tr>";
 					}

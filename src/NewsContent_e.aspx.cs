@@ -80,7 +80,7 @@ namespace FenlaBex
 					if(dr["Id"].ToString().Equals(catalogid))
 						lblNavigator.Text+="<tr><td height='22' align='center' bgcolor='#EFEEEE' class='g12'>";
 					else
-						lblNavigator.Text+="<td height='22' align='center' bgcolor='#FFFFFF' class='g12'>";
+						lblNavigator.Text+="<tr><td height='22' align='center' bgcolor='#FFFFFF' class='g12'>";
 					lblNavigator.Text+="<a href='newList_e.aspx?type="+dr["Id"]+"'>"+dr["Name"].ToString()+"</a></td>";
 					lblNavigator.Text+="</tr></table></td></tr>";
 				}
