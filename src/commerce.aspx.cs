@@ -166,8 +166,14 @@ namespace FenlaBex
             mycommand.Parameters.AddWithValue("@Type", Type);
             myadapter.SelectCommand = mycommand;
             DataSet mydataset = new DataSet();
-            myadapter.Fill(mydataset, TableName);
-            conn.Close();
+            try
+            {
+                myadapter.Fill(mydataset, TableName);
+            }
+            finally
+            {
+                conn.Close();
+            }
 
             return mydataset.Tables[TableName];
 

@@ -198,8 +198,14 @@ namespace FenlaBex
 			myCmd.Parameters.Add(new SqlParameter("@Type", Type));
 			myCommand.SelectCommand = myCmd;
 			DataSet ds = new DataSet();
-			myCommand.Fill(ds,TableName);
-			myConnection.Close();
+			try
+			{
+				myCommand.Fill(ds,TableName);
+			}
+			finally
+			{
+				myConnection.Close();
+			}
 
 			return ds.Tables[TableName];
 		}

@@ -228,8 +228,14 @@ namespace FenlaBex
             da.SelectCommand = cmd;
 
             DataSet ds = new DataSet();
-            da.Fill(ds, TableName);
-            conntion.Close();
+            try
+            {
+                da.Fill(ds, TableName);
+            }
+            finally
+            {
+                conntion.Close();
+            }
             return ds.Tables[TableName];
         }
 

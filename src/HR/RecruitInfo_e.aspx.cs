@@ -124,8 +124,14 @@ namespace FenlaBex.HR
 			myCmd.CommandText = Sql;
 			myCommand.SelectCommand = myCmd;
 			DataSet ds = new DataSet();
-			myCommand.Fill(ds,TableName);
-			myConnection.Close();
+			try
+			{
+				myCommand.Fill(ds,TableName);
+			}
+			finally
+			{
+				myConnection.Close();
+			}
 
 			return ds.Tables[TableName];
 		}
