@@ -108,6 +108,7 @@ namespace FenlaBex
                 pagenumber = 1;
             }
 
+            pagenumber = Math.Max(1, Math.Min(pagenumber, pagedData.PageCount));
             pagedData.CurrentPageIndex = pagenumber - 1;
 
             string typeParam = "&type=" + HttpUtility.UrlEncode(type);
@@ -165,8 +166,14 @@ namespace FenlaBex
             mycommand.Parameters.AddWithValue("@Type", Type);
             myadapter.SelectCommand = mycommand;
             DataSet mydataset = new DataSet();
-            myadapter.Fill(mydataset, TableName);
-            conn.Close();
+            try
+            {
+                myadapter.Fill(mydataset, TableName);
+            }
+            finally
+            {
+                conn.Close();
+            }
 
             return mydataset.Tables[TableName];
 
@@ -188,6 +195,7 @@ namespace FenlaBex
 
             int pagenumber=Convert.ToInt32(DdlPage.SelectedValue);             
 
+            pagenumber = Math.Max(1, Math.Min(pagenumber, pagedData.PageCount));
             pagedData.CurrentPageIndex = pagenumber - 1;
 
             string typeParam = "&type=" + HttpUtility.UrlEncode(Server.HtmlDecode(lblType.Text));

@@ -91,7 +91,7 @@ namespace FenlaBex
                         if (catalogid.Equals("0"))
                             lblNavigator.Text += "<tr><td height='22' align='center' bgcolor='#EFEEEE' class='g12'>";
                         else
-                            lblNavigator.Text += "<td height='22' align='center' bgcolor='#FFFFFF' class='g12'>";
+                            lblNavigator.Text += "<tr><td height='22' align='center' bgcolor='#FFFFFF' class='g12'>";
                         lblNavigator.Text += "<a href='newList_e.aspx?type=0'>" + "Hot News " + "</a></td>";
                         lblNavigator.Text += "</tr></table></td></tr>";
                     }
@@ -102,7 +102,7 @@ namespace FenlaBex
                         if (drcollect[i]["Id"].ToString().Equals(catalogid))
                             lblNavigator.Text += "<tr><td height='22' align='center' bgcolor='#EFEEEE' class='g12'>";
                         else
-                            lblNavigator.Text += "<td height='22' align='center' bgcolor='#FFFFFF' class='g12'>";
+                            lblNavigator.Text += "<tr><td height='22' align='center' bgcolor='#FFFFFF' class='g12'>";
                         lblNavigator.Text += "<a href='newList_e.aspx?type=" + drcollect[i]["Id"] + "'>" + drcollect[i]["Name"].ToString() + "</a></td>";
                         lblNavigator.Text += "</tr></table></td></tr>";
                     }
@@ -134,6 +134,7 @@ namespace FenlaBex
             else
                 CurPage = 1;
             
+            CurPage = Math.Max(1, Math.Min(CurPage, objPds.PageCount));
             objPds.CurrentPageIndex = CurPage - 1;
             if (!objPds.IsFirstPage)    //如果当前页不是首页
             {
@@ -192,6 +193,7 @@ namespace FenlaBex
 
             int CurPage = Convert.ToInt32(DdlPage.SelectedValue);
 
+            CurPage = Math.Max(1, Math.Min(CurPage, objPds.PageCount));
             objPds.CurrentPageIndex = CurPage - 1;
             if (!objPds.IsFirstPage)    //如果当前页不是首页
             {
@@ -226,8 +228,14 @@ namespace FenlaBex
             da.SelectCommand = cmd;
 
             DataSet ds = new DataSet();
-            da.Fill(ds, TableName);
-            conntion.Close();
+            try
+            {
+                da.Fill(ds, TableName);
+            }
+            finally
+            {
+                conntion.Close();
+            }
             return ds.Tables[TableName];
         }
 
