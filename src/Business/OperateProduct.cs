@@ -155,9 +155,9 @@ namespace  FenlaBex.Business
                 + " PF_Details = '" + EscapeSql(product.Details) + "'  "
                 + " where P_ID = '" + EscapeSql(s_PID) + "' ";
 
-            // A product without a feature row gets an empty one first, so the feature update does not miss it.
+            // Products without a feature row get an empty one first, so the feature update does not miss it.
             string sSQLString_NewFeature = " insert into product_feature (P_ID) select P_ID from product "
-                + " where P_ID = '" + EscapeSql(s_PID) + "' and P_ID not in (select P_ID from product_feature) ";
+                + " where P_ID not in (select P_ID from product_feature) ";
 
             ArrayList list = new ArrayList();
             list.Add(sSQLString);
