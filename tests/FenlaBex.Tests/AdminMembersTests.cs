@@ -85,19 +85,11 @@ public class AdminMembersTests(SiteFixture site)
     public void PublicResumeIsListedUnprocessedThenShortlistedAndDeleted()
     {
         var name = Unique("简历");
-        var visitor = new Browser(site);
-        Assert.Contains("提交成功", visitor.Post(visitor.Get("/WebForm/JianLiInfo.aspx"), new Dictionary<string, string>
-        {
-            ["txtName"] = name, ["txtBirth"] = "1990-01-02", ["txtEmail"] = "r@example.com", ["txtPostCode"] = "100000", ["txtTell"] = "12345678",
-        }, button: "btnSure").Html);
+        SubmitResume(site, name, "12345678");
 
         var admin = new Browser(site);
         admin.LoginAdmin();
-        Page ByStatus(string status)
-        {
-            var list = admin.Get("/Admin/LV/JianLi.aspx");
-            return admin.Post(list, new Dictionary<string, string> { ["DropDownList1"] = status }, eventTarget: "DropDownList1");
-        }
+        Page ByStatus(string status) => ResumeList(admin, status);
         var fresh = ByStatus("未处理");
         var row = Regex.Match(fresh.Html, "<tr>\\s*<td>\\d+</td><td>" + name + "</td>.*?</tr>", RegexOptions.Singleline).Value;
         Assert.Contains("<td>未处理</td>", row);
@@ -125,10 +117,13 @@ public class AdminMembersTests(SiteFixture site)
         }, button: "btnSure").Html);
     }
 
+    /// <summary>The admin résumé list filtered to the given status.</summary>
+    static Page ResumeList(Browser admin, string status) =>
+        admin.Post(admin.Get("/Admin/LV/JianLi.aspx"), new Dictionary<string, string> { ["DropDownList1"] = status }, eventTarget: "DropDownList1");
+
     /// <summary>The ids of the résumés named <paramref name="name"/> in the admin list of the given status.</summary>
     static List<string> ResumeIds(Browser admin, string name, string status = "全部") =>
-        Regex.Matches(admin.Post(admin.Get("/Admin/LV/JianLi.aspx"), new Dictionary<string, string> { ["DropDownList1"] = status },
-            eventTarget: "DropDownList1").Html, "<td>(\\d+)</td><td>" + name + "</td>").Select(m => m.Groups[1].Value).ToList();
+        Regex.Matches(ResumeList(admin, status).Html, "<td>(\\d+)</td><td>" + name + "</td>").Select(m => m.Groups[1].Value).ToList();
 
     [Fact]
     public void DeletingAResumeKeepsAnotherOfTheSameName()

@@ -128,16 +128,6 @@ public class FrontNewsTests(SiteFixture site)
         Assert.Contains("<span id=\"lblPageCount\">1/1</span>", stale.Html);
     }
 
-    [Theory]
-    [InlineData("/new/newList.aspx?type=1&Page=")]
-    [InlineData("/new/newList_e.aspx?type=1&Page=")]
-    public void StalePageNumberShowsTheNearestPage(string list)
-    {
-        var b = new Browser(site);
-        Assert.Matches("<span id=\"lblPageCount\">(\\d+)/\\1</span>", b.Get(list + "99").Html);
-        Assert.Contains("<span id=\"lblPageCount\">1/", b.Get(list + "0").Html);
-    }
-
     [Fact]
     public void EnglishBoxLogsAMemberInAndOut()
     {

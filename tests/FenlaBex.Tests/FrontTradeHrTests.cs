@@ -50,6 +50,8 @@ public class FrontTradeHrTests(SiteFixture site)
     }
 
     [Theory]
+    [InlineData("/new/newList.aspx?type=1&Page=")]
+    [InlineData("/new/newList_e.aspx?type=1&Page=")]
     [InlineData("/commercelist.aspx?type=0&Page=")]
     [InlineData("/commercelist_e.aspx?type=1&Page=")]
     [InlineData("/HR/RecruitInfo.aspx?Page=")]
