@@ -14,7 +14,7 @@ namespace FenlaBex.DataAccess
 		private SqlConnection cn=new SqlConnection();
 		protected int iEdition=0;
 		//版本序号:1为英文版
-		public class _SymbolLinkIndex
+		public class EditionIndex
 		{
 			public const int NewEnglish=1;
 		}
@@ -33,7 +33,7 @@ namespace FenlaBex.DataAccess
 		public DBLink(int iEdition)
 		{
 			this.iEdition=iEdition;
-			if (this.iEdition==1)
+			if (this.iEdition==EditionIndex.NewEnglish)
 				cn=new SqlConnection(System.Configuration.ConfigurationSettings.AppSettings["EnglishConnectionSqlServer"]);
 			else
 				cn=new SqlConnection(System.Configuration.ConfigurationSettings.AppSettings["ConnectionSqlServer"]);

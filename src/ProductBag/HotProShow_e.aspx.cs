@@ -30,7 +30,7 @@ namespace FenlaBex.ProductBag
 		protected System.Web.UI.WebControls.Label lblPOutput;
 		protected System.Web.UI.WebControls.Label lblPPayment;
 
-		DBLink x = new DBLink(DBLink._SymbolLinkIndex.NewEnglish);
+		DBLink x = new DBLink(DBLink.EditionIndex.NewEnglish);
 		DataSet ds = new DataSet();
 
 		#region Web 窗体设计器生成的代码

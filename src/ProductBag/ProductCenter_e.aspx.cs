@@ -16,7 +16,7 @@ namespace FenlaBex.ProductBag
 	{
 		protected System.Web.UI.HtmlControls.HtmlForm Form1;
 		protected System.Web.UI.WebControls.Repeater RepeaterMain;
-		protected FenlaBex.Business.OperateCommonType ct = new OperateCommonType(FenlaBex.DataAccess.DBLink._SymbolLinkIndex.NewEnglish);
+		protected FenlaBex.Business.OperateCommonType ct = new OperateCommonType(FenlaBex.DataAccess.DBLink.EditionIndex.NewEnglish);
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{

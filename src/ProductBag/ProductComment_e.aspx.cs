@@ -97,7 +97,7 @@ namespace FenlaBex.ProductBag
 				" from product join Product_Feature on product.p_id = Product_Feature.P_ID"+
 				" where product.p_id = " +  " '" + SqlText(sPID) + "'";
 			
-			DBLink x = new DBLink(DBLink._SymbolLinkIndex.NewEnglish);
+			DBLink x = new DBLink(DBLink.EditionIndex.NewEnglish);
 
 			return x.GetDataSet(out ds, strSql);
 		}
@@ -105,7 +105,7 @@ namespace FenlaBex.ProductBag
 		private void Navigator()
 		{
 			string strPID	= Request["ProductID"];
-			DBLink db		= new DBLink(DBLink._SymbolLinkIndex.NewEnglish);
+			DBLink db		= new DBLink(DBLink.EditionIndex.NewEnglish);
 			DataSet ds		= new DataSet();
 			string[] voParams = { "@ProductID" };
 			string[] voValues = { strPID };

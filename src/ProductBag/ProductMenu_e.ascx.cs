@@ -12,7 +12,7 @@ namespace FenlaBex.ProductBag
 	/// </summary>
 	public class ProductMenu_e : System.Web.UI.UserControl
 	{
-		protected FenlaBex.Business.OperateCommonType ct = new OperateCommonType(FenlaBex.DataAccess.DBLink._SymbolLinkIndex.NewEnglish);
+		protected FenlaBex.Business.OperateCommonType ct = new OperateCommonType(FenlaBex.DataAccess.DBLink.EditionIndex.NewEnglish);
 		protected System.Web.UI.WebControls.Repeater RepeaterProductCatalog;
 
 		private void Page_Load(object sender, System.EventArgs e)

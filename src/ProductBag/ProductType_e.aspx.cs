@@ -15,7 +15,7 @@ namespace FenlaBex.ProductBag
 	public class ProductType_e : System.Web.UI.Page
 	{
 		protected System.Web.UI.WebControls.Repeater navigator;
-		private DBLink dbLink = new DBLink(1);
+		private DBLink dbLink = new DBLink(DBLink.EditionIndex.NewEnglish);
         private int PageSize = 7;
         protected Repeater repeater1;
         protected HtmlForm Form1;
