@@ -152,8 +152,8 @@ namespace FenlaBex.Admin.LV
 
 		private void DgRoles_DeleteCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
-			string deleteType=DgRoles.DataKeys[e.Item.ItemIndex].ToString();
-			if(deleteType=="1")
+			string dgUserId=DgRoles.DataKeys[e.Item.ItemIndex].ToString();
+			if(dgUserId=="1")
 			{
 				Response.Write("<script>alert('删除此用户,系统将无法运行!')</script>");
 			}
@@ -162,7 +162,7 @@ namespace FenlaBex.Admin.LV
 				if(DgRoles.Items.Count==1&&DgRoles.CurrentPageIndex>0)
 					DgRoles.CurrentPageIndex=(--DgRoles.CurrentPageIndex);
 				RoleManager deleterRoleManager=new RoleManager();
-				deleterRoleManager.DeleteRole(deleteType);
+				deleterRoleManager.DeleteRole(dgUserId);
 				BindToDgRoles();
 			}
 		}//---DgRoles_DeleteCommand
