@@ -38,10 +38,10 @@ namespace FenlaBex.Admin.LV
 			//清除绑定过的数据
 			UserList.Items.Clear();
 			//实例化MebManager对象
-			MebManager employeeManager=new MebManager();
+			MebManager mebManager=new MebManager();
 			
 			//绑定DataSet等。			
-			DataSet ds=employeeManager.GetMeb();
+			DataSet ds=mebManager.GetMeb();
 
 			//将要绑定的内容指定给DataSource
 			UserList.DataSource=ds;
@@ -81,8 +81,8 @@ namespace FenlaBex.Admin.LV
 		{
 			if(UserList.SelectedIndex>-1)
 			{
-				string sendEmploye=UserList.SelectedItem.Text;
-				string temp=Server.UrlEncode(sendEmploye);
+				string sendMeb=UserList.SelectedItem.Text;
+				string temp=Server.UrlEncode(sendMeb);
 				Response.Write("<script language=JavaScript>window.open('EditMeb.aspx?sendMeb="+temp+"','newwindow','height=610,width=500,  top=10, left=100,toolbar=no, menubar=no,scrollbars=yes, resizable=no, loca tion=no,status=no');</script>");
 			}
 			else
