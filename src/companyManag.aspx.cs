@@ -216,13 +216,13 @@ namespace FenlaBex
 		{
 			if(e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem || e.Item.ItemType == ListItemType.SelectedItem)
 			{
-				((Label)(((TableRow)e.Item).Cells[1]).FindControl("lblTime")).Text = ((TableRow)e.Item).Cells[4].Text.Substring(0,10);  
-				((Button)((TableRow)e.Item).Cells[3].Controls[0]).Attributes.Add("onclick","return confirm('确认删除吗?');");
+				((Label)e.Item.Cells[1].FindControl("lblTime")).Text = e.Item.Cells[4].Text.Substring(0,10);  
+				((Button)e.Item.Cells[3].Controls[0]).Attributes.Add("onclick","return confirm('确认删除吗?');");
 			}
 			if(e.Item.ItemType == ListItemType.EditItem)
 			{
-				((TextBox)((TableRow)e.Item).Cells[1].FindControl("txteditTime")).Attributes.Add("onfocus","javascript:calendar();");
-				((TextBox)((TableRow)e.Item).Cells[1].FindControl("txteditTime")).Text = ((TextBox)((TableRow)e.Item).Cells[4].Controls[0]).Text.Substring(0,10); 
+				((TextBox)e.Item.Cells[1].FindControl("txteditTime")).Attributes.Add("onfocus","javascript:calendar();");
+				((TextBox)e.Item.Cells[1].FindControl("txteditTime")).Text = ((TextBox)e.Item.Cells[4].Controls[0]).Text.Substring(0,10); 
 			}
 		}
 
