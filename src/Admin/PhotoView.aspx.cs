@@ -25,8 +25,7 @@ namespace FenlaBex.Admin
 			int iItemId=Convert.ToInt32(id);
 			string strQuery;	
             string conn="";
-            int intTemp=edition_value;
-            if(intTemp==0)
+            if(edition_value==0)
                 conn=ConfigurationSettings.AppSettings["ConnectionSqlServer"];
             else
                 conn=ConfigurationSettings.AppSettings["EnglishConnectionSqlServer"];       
