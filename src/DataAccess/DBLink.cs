@@ -140,7 +140,7 @@ namespace FenlaBex.DataAccess
 				int i;
 				//加入参数
 				for (i=0;i<DBPara.Length;i++)
-					cm.Parameters.Add(DBPara[i],(object)InPara[i]);
+					cm.Parameters.Add(DBPara[i],InPara[i]);
 
 				if (cm.ExecuteNonQuery()==0)
 					result=false;
@@ -194,7 +194,7 @@ namespace FenlaBex.DataAccess
 				//加入参数
 				int i;
 				for (i=0;i<DBPara.Length;i++)
-					cm.Parameters.Add(DBPara[i],(object)InPara[i]);
+					cm.Parameters.Add(DBPara[i],InPara[i]);
 				dr=cm.ExecuteReader();
 				return dr;
 			}
@@ -317,7 +317,7 @@ namespace FenlaBex.DataAccess
 				//加入参数
 				for (i=0;i<DBPara.Length;i++)
 				{
-					da.SelectCommand.Parameters.Add(DBPara[i],(object)InPara[i]);
+					da.SelectCommand.Parameters.Add(DBPara[i],InPara[i]);
 				}
 				da.Fill(dst);
 				

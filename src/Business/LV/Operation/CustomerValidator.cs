@@ -23,7 +23,7 @@ namespace FenlaBex.Business.LV.Operation
             {
                 conn.Open();
                 SqlCommand cmd = new SqlCommand("select count(*) from Admin where User_Name=@User_Name");
-                cmd.Parameters.Add("@User_Name", (object)(userName ?? ""));
+                cmd.Parameters.Add("@User_Name", userName ?? "");
                 cmd.Connection = conn;
                 // count(*) always returns one row, so ExecuteScalar is never null here.
                 int count = Convert.ToInt32(cmd.ExecuteScalar());
@@ -54,7 +54,7 @@ namespace FenlaBex.Business.LV.Operation
             {
                 conn.Open();
                 SqlCommand cmd = new SqlCommand("select count(*) from Member where Meb_Name=@Meb_Name");
-                cmd.Parameters.Add("@Meb_Name", (object)(mebName ?? ""));
+                cmd.Parameters.Add("@Meb_Name", mebName ?? "");
                 cmd.Connection = conn;
                 int count = Convert.ToInt32(cmd.ExecuteScalar());
                 if (count > 0)
