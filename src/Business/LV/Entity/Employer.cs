@@ -312,10 +312,10 @@ namespace FenlaBex.Business.LV.Entity
 		}
 
 		/// <summary>
-		/// Despite the name, this returns only the résumé whose JL_ID equals JLId. With JLId unset
+		/// Returns only the résumé whose JL_ID equals JLId. With JLId unset
 		/// it returns no rows.
 		/// </summary>
-		public DataSet FetchAllJianLi()						//得到一条简历信息
+		public DataSet FetchJianLi()						//得到一条简历信息
 		{
 			SqlConnection conn=CreateConn.CreateConnection();
 			try

@@ -57,10 +57,10 @@ namespace FenlaBex.Business.LV.Operation
         public DataSet FetchJianLiDetail(int jiid)				//取一条简历
         {
             Employer em = new Employer();
-            // Setting JLId here is what lets FetchAllJianLi filter. Without it the query would
+            // Setting JLId here is what lets FetchJianLi filter. Without it the query would
             // match nothing.
             em.JLId = jiid;
-            return em.FetchAllJianLi();
+            return em.FetchJianLi();
         }
 
 
