@@ -28,9 +28,9 @@ namespace FenlaBex
 		/// </summary>
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			string edition = "fbottom";
+			string picType = "fbottom";
 			PicManager pic = new PicManager();
-			DataSet picUrl = pic.ReadPic(edition, 0);
+			DataSet picUrl = pic.ReadPic(picType, 0);
 			// Only the first row is used. An empty result throws here.
 			String url = picUrl.Tables[0].Rows[0]["Pic_Url"].ToString();
 			Image2.ImageUrl = "./InstandPhoto\\" + url;
@@ -89,11 +89,11 @@ namespace FenlaBex
 			//绑定右边中部特效文字
 			this.BindToStyle();
 
-			string edition1 = "fright";
+			string picType1 = "fright";
             // Label3 shows the first column of the first row. An empty result throws here.
-            DataSet smallpic =pic.FetchDetails(0);
-			Label3.Text = smallpic.Tables[0].Rows[0][0].ToString();
-			DataSet picUrl1 = pic.ReadPic(edition1,0);
+            DataSet details =pic.FetchDetails(0);
+			Label3.Text = details.Tables[0].Rows[0][0].ToString();
+			DataSet picUrl1 = pic.ReadPic(picType1,0);
 			// Every url is followed by "& ", e.g. a.jpg and b.jpg give "InstandPhoto/a.jpg&
 			// InstandPhoto/b.jpg& ", including the trailing separator.
 			for (int i =0; i<picUrl1.Tables[0].Rows.Count;i++)
