@@ -99,8 +99,7 @@ namespace FenlaBex
 			for (int i =0; i<picUrl1.Tables[0].Rows.Count;i++)
 			{
                 String url1 = picUrl1.Tables[0].Rows[i]["Pic_Url"].ToString();
-				string parentMapPath = "InstandPhoto/";
-                SmallImgUrls += parentMapPath + url1 + "& ";
+                SmallImgUrls += "InstandPhoto/" + url1 + "& ";
 			}
 			
 			//绑定数据
