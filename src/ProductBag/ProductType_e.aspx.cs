@@ -85,18 +85,18 @@ namespace FenlaBex.ProductBag
         private void Navigator()
         {
             string str;
-            string sTypeId = SqlEscape(Request["Catalog"]);
-            string strIndex = SqlEscape(Request["Type"]);
+            string strCatalog = SqlEscape(Request["Catalog"]);
+            string strType = SqlEscape(Request["Type"]);
             DataSet ds = new DataSet();
 
-            if(strIndex == null)
+            if(strType == null)
                 str = "select ct_id Catalog, rtrim(ct_name) ParentName, "
-                    + " isnull((select top 1 ct_name from commontype x where x.ct_parent = '" + sTypeId + "' order by x.ct_id asc), 'Products list') ChildName "
-                    + " from commontype where ct_id = '" + sTypeId + "' ";
+                    + " isnull((select top 1 ct_name from commontype x where x.ct_parent = '" + strCatalog + "' order by x.ct_id asc), 'Products list') ChildName "
+                    + " from commontype where ct_id = '" + strCatalog + "' ";
             else
                 str = "select ct_id Catalog, rtrim(ct_name) ParentName, "
-                    + " (select ct_name from commontype x where x.ct_id = '" + strIndex + "') ChildName "
-                    + " from commontype where ct_id = '" + sTypeId + "'";
+                    + " (select ct_name from commontype x where x.ct_id = '" + strType + "') ChildName "
+                    + " from commontype where ct_id = '" + strCatalog + "'";
 
             if (!dbLink.GetDataSet(out ds, str))
                 Response.Write("<script>alert('Loading information failed, please retry later!');</script>");
@@ -156,8 +156,7 @@ namespace FenlaBex.ProductBag
         {
             CurrentPage = (int)this.ViewState["PageIndex"];
             PageCount = (int)this.ViewState["PageCount"];
-            string cmd = e.CommandName;
-            switch (cmd)
+            switch (e.CommandName)
             {
                 case "first":
                     CurrentPage = 0;
