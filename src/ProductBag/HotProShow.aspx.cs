@@ -78,12 +78,12 @@ namespace FenlaBex.ProductBag
             if (dbLink.GetDataSet(out ds, sql))
             {
                 System.Web.UI.WebControls.Image[] imageCollection = new System.Web.UI.WebControls.Image[8] { Image1, Image2, Image3, Image4, Image5, Image6, Image7, Image8 };
-                int dbc = ds.Tables[0].Rows.Count;
-                if (dbc > 0)
+                int iImgCount = ds.Tables[0].Rows.Count;
+                if (iImgCount > 0)
                 {
                     //try - use retrieved info to display pictures
                     int i = 0;
-                    for (; i < dbc; i++)
+                    for (; i < iImgCount; i++)
                         imageCollection[i].ImageUrl = ds.Tables[0].Rows[i]["Src"].ToString();
                     for (int j = i; j < 8; j++)
                         imageCollection[j].ImageUrl = "..\\Images\\hotprd_picdefault.gif";
@@ -111,8 +111,8 @@ namespace FenlaBex.ProductBag
                   if (table.Rows.Count > 0)
                   {
                       string strURL = table.Rows[0]["Url"].ToString().Trim();
-                      string strURL1 = strURL.Replace("\\", "/");
-                      string strScript = "document.getElementById('Video1').src='" + strURL1 + "';";
+                      string strVideoURL = strURL.Replace("\\", "/");
+                      string strScript = "document.getElementById('Video1').src='" + strVideoURL + "';";
                       Page.RegisterStartupScript("script", "<script>" + strScript + "</script>");
                   }
               }
